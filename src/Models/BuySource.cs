@@ -1,0 +1,11 @@
+namespace ValroZo.Models
+{
+    /// <summary>
+    /// These numbers are exchanged as values, so keep them fixed.
+    /// </summary>
+    public enum BuySource
+    {
+        BuySelf = 1,
+        AddBySponsor = 2
+    }
+}
