@@ -9,7 +9,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using static ValroZo.Models.Topic;
+using ValroZo.Models.Topic;
 using ThoughtWorks.QRCode.Codec;
 
 namespace ValroZo

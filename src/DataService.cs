@@ -666,6 +666,7 @@ namespace ValroZo
                                 else//插入
                                 {
                                     _taskSQliteService.InsertPicture(imgUrl, localImgPath);
+                                    localImgDictionary.Add(imgUrl, localImgPath);
                                 }
                                 attendeeObj.Datas[topicId] = localImgPath;
                             }
@@ -676,6 +677,7 @@ namespace ValroZo
                                 {
                                     //插入默认占位图片
                                     _taskSQliteService.InsertPicture(imgUrl, DefaultImg);
+                                    localImgDictionary.Add(imgUrl, DefaultImg);
                                     attendeeObj.Datas[topicId] = DefaultImg;
                                 }
                             }
@@ -714,8 +716,6 @@ namespace ValroZo
       {
             //得到本地文件名
             string imageFileName = System.Guid.NewGuid().ToString("N") + ".jpg";
-            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(imgSrc);
-            httpWebRequest.Timeout = 10000;
             //得到本地文件流
             string localPath = AppDomain.CurrentDomain.BaseDirectory+"\\localImages";
             if (!Directory.Exists(localPath))
@@ -724,6 +724,8 @@ namespace ValroZo
             }
             try
             {
+                HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(imgSrc);
+                httpWebRequest.Timeout = 10000;
                 WebResponse webRes = httpWebRequest.GetResponse();
                 Stream stream = webRes.GetResponseStream();
                 byte[] bArr = new byte[1024];

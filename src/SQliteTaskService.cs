@@ -9,6 +9,7 @@ using ValroZo.Models.CheckInHelperModels;
 using ValroZo.Models;
 using Newtonsoft.Json;
 using System.IO;
+using Topic = ValroZo.Models.Topic;
 
 namespace ValroZo
 {
@@ -199,7 +200,7 @@ namespace ValroZo
             // topic, id stays empty and the Datas clause is left out.
             foreach (var _tkm in _Topics)
             {
-                if (_tkm.Type == Topic.TopicType.FillInTheBlank && _tkm.TopicBody.BlankFillingType == Topic.BlankFillingType.IdCard)
+                if (_tkm.Type == Topic.NewTopicType.SingleBlankFilling && _tkm.TopicBody.BlankFillingType == Topic.BlankFillingType.IdCard)
                 {
                     id = _tkm.Id;
                     break;

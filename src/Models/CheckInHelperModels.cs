@@ -4,12 +4,11 @@ using ValroZo.Models.Topic;
 namespace ValroZo.Models
 {
     /// <summary>
-    /// Outer class only groups nested models; its Event, AttendeeObj and record types differ from
+    /// Groups the sync models; its Event, AttendeeObj and record types differ from
     /// same-named top-level models.
     /// </summary>
-    public class CheckInHelperModels
+    namespace CheckInHelperModels
     {
-        public CheckInHelperModels() { }
         public class Event
         {
             public int Id{get;set;} 
