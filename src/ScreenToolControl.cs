@@ -70,14 +70,7 @@ namespace ValroZo
 
         private void ShowCount()
         {
-            try
-            {
-                Countlabel.Text = "已签到人数：" + new DataService().GetCount();
-            }
-            catch (Exception)
-            {
-                Countlabel.Text = "已签到人数：";
-            }
+            Countlabel.Text = "已签到人数：" + new DataService().GetCount();
         }
     }
 }

@@ -12,7 +12,6 @@ namespace ValroZo.JCP
         private System.Windows.Forms.DataGridViewTextBoxColumn colTitle;
         private System.Windows.Forms.DataGridViewTextBoxColumn colBeginTime;
         private System.Windows.Forms.Button Enterbutton;
-        private System.Windows.Forms.Button Refreshbutton;
 
         /// <summary> 
         /// 清理所有正在使用的资源。
@@ -36,7 +35,6 @@ namespace ValroZo.JCP
             this.colTitle = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colBeginTime = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Enterbutton = new System.Windows.Forms.Button();
-            this.Refreshbutton = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
             this.SuspendLayout();
             // 
@@ -103,18 +101,6 @@ namespace ValroZo.JCP
             this.Enterbutton.UseVisualStyleBackColor = true;
             this.Enterbutton.Click += new System.EventHandler(this.Enterbutton_Click);
             // 
-            // Refreshbutton
-            // 
-            this.Refreshbutton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.Refreshbutton.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.Refreshbutton.Location = new System.Drawing.Point(695, 515);
-            this.Refreshbutton.Name = "Refreshbutton";
-            this.Refreshbutton.Size = new System.Drawing.Size(108, 30);
-            this.Refreshbutton.TabIndex = 2;
-            this.Refreshbutton.Text = "刷新";
-            this.Refreshbutton.UseVisualStyleBackColor = true;
-            this.Refreshbutton.Click += new System.EventHandler(this.Refreshbutton_Click);
-            // 
             // TaskList
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -123,7 +109,6 @@ namespace ValroZo.JCP
             this.Controls.Add(this.Titlelabel);
             this.Controls.Add(this.dataGridView1);
             this.Controls.Add(this.Enterbutton);
-            this.Controls.Add(this.Refreshbutton);
             this.Name = "TaskList";
             this.Size = new System.Drawing.Size(950, 571);
             this.VisibleChanged += new System.EventHandler(this.TaskList_VisibleChanged);

@@ -77,11 +77,6 @@ namespace ValroZo.JCP
                 Choose();
         }
 
-        private void Refreshbutton_Click(object sender, EventArgs e)
-        {
-            InitData();
-        }
-
         //每次显示或重新加入面板时刷新
         private void TaskList_VisibleChanged(object sender, EventArgs e)
         {

@@ -15,7 +15,7 @@ namespace ValroZo.Tests
     /// </summary>
     public class DeviceJobTests
     {
-        private static readonly string PdfFolder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+        private static readonly string PdfFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 
         private static MainForm Desk(string point, string tags = null)
         {
