@@ -391,6 +391,7 @@ namespace ValroZo
             {
                 PmSys.Online = false;
                 Uploadbutton.Enabled = PmSys.Online;
+                _signInControl.AddUserbutton.Enabled = PmSys.Online;
                 _signInControl.SetFocus();
             }
 

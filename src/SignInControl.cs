@@ -624,7 +624,7 @@ namespace ValroZo
             {
                 var taskForm = new TaskForm(true);
                 taskForm.Show();
-                CheckInPointList.SelectedItem = PmSys.CurrentCheckPoint;
+                CheckInPointList.SelectedItem = CheckInPointList.Items.Cast<ComboBoxItem>().First(item => item.Value == PmSys.CurrentCheckPoint);
             }
             else
             {

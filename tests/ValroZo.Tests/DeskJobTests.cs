@@ -40,6 +40,7 @@ namespace ValroZo.Tests
             TestEnv.Call(sign, "CheckInPointList_SelectionChangeCommitted", null, null);
             Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is TaskForm && f.Visible);
             Assert.Equal("cp3", PmSys.CurrentCheckPoint.Id);
+            Assert.Equal(2, sign.CheckInPointList.SelectedIndex);
 
             PmSys.Role = 1;
             TestEnv.Call(sign, "CheckInPointList_MouseClick", null, null);

@@ -195,6 +195,7 @@ namespace ValroZo.Tests
             TestEnv.Call(main, "cmbOnOffLine_SelectedIndexChanged", null, null);
             Assert.False(PmSys.Online);
             Assert.False(upload.Enabled);
+            Assert.False(sign.AddUserbutton.Enabled);
 
             string count = "TryCheckSignIn?taskId=1001&_taskId_=1001&checkCode=10010006&checkPointId=cp3";
             int before = TestEnv.ServerCount(count);
@@ -206,6 +207,7 @@ namespace ValroZo.Tests
             TestEnv.Call(main, "cmbOnOffLine_SelectedIndexChanged", null, null);
             Assert.True(PmSys.Online);
             Assert.True(upload.Enabled);
+            Assert.True(sign.AddUserbutton.Enabled);
             TestEnv.WatchMessages();
             TestEnv.Call(main, "Upload");
             Assert.Equal("同步成功", TestEnv.Messages.Single());
