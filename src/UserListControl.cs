@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using ValroZo.Models.CheckInHelperModels;
 using ValroZo.pmClass;
-using CommonLogger;
 
 namespace ValroZo
 {
@@ -29,16 +28,8 @@ namespace ValroZo
                 dataGridView1.DataSource = null;
                 return;
             }
-            try
-            {
-                var models = new DataService().QueryAllAttendeeObj();
-                dataGridView1.DataSource = DataBindingByDataTable(models);
-            }
-            catch (Exception ex)
-            {
-                Logger.INFO("valrozo", "UserList".PadRight(40), "获取参会人员失败 " + ex.Message);
-                MessageBox.Show("获取参会人员失败");
-            }
+            var models = new DataService().QueryAllAttendeeObj();
+            dataGridView1.DataSource = DataBindingByDataTable(models);
         }
 
         private DataTable DataBindingByDataTable(List<AttendeeObj> datas)

@@ -28,8 +28,7 @@ namespace ValroZo
 
         /// <summary>
         /// Draws text at (x, y) as a ^GFA graphic. height is the font size in pixels; width 0 keeps
-        /// the text's natural width, otherwise the bitmap is cut or padded to width. orient 1, 2
-        /// and 3 turn the image 90, 180 and 270 degrees like ZPL's R, I and B.
+        /// the text's natural width, otherwise the bitmap is cut or padded to width.
         /// </summary>
         public string ZPL_DrawCHText(string text, string fontName, int x, int y, int orient, int height, int width, int bold, int italic)
         {
@@ -51,9 +50,6 @@ namespace ValroZo
                         g.TextRenderingHint = TextRenderingHint.SingleBitPerPixelGridFit;
                         g.DrawString(text, font, Brushes.Black, 0, 0, StringFormat.GenericTypographic);
                     }
-                    if (orient == 1) bmp.RotateFlip(RotateFlipType.Rotate90FlipNone);
-                    else if (orient == 2) bmp.RotateFlip(RotateFlipType.Rotate180FlipNone);
-                    else if (orient == 3) bmp.RotateFlip(RotateFlipType.Rotate270FlipNone);
                     var hex = SignInResultControl.ConvertImageToCode(bmp).Replace("\r", "").Replace("\n", "");
                     var bytesPerRow = (bmp.Width + 7) / 8;
                     var total = bytesPerRow * bmp.Height;

@@ -22,15 +22,8 @@ namespace ValroZo.UI.print
             cmbPrintType.SelectedItem = PmSys.PrintType;
             numLpt.Value = Math.Max(numLpt.Minimum, Math.Min(numLpt.Maximum, PmSys.PrintLpt));
             numPort.Value = Math.Max(numPort.Minimum, Math.Min(numPort.Maximum, PmSys.PrintPort));
-            try
-            {
-                foreach (string name in PrinterSettings.InstalledPrinters)
-                    cmbPrintName.Items.Add(name);
-            }
-            catch (Exception)
-            {
-                // 没有打印系统时列表为空，仍可手工输入打印机名称。
-            }
+            foreach (string name in PrinterSettings.InstalledPrinters)
+                cmbPrintName.Items.Add(name);
             cmbPrintName.Text = PmSys.PrintName;
         }
 
