@@ -23,13 +23,15 @@ namespace ValroZo
         private const string CheckCodeName = "CheckCode";
 
         /// <summary>
-        /// This is the shape saved for choice answers: Key is the option key and Value its title,
+        /// This is the shape saved for choice answers: key is the option key and value its title,
         /// serialized as a JSON list.
         /// </summary>
         public class ChoiceModel
         {
+            [JsonProperty("key")]
             public string Key { get; set; }
 
+            [JsonProperty("value")]
             public string Value { get; set; }
 
         }
@@ -448,7 +450,7 @@ namespace ValroZo
                             model.Value = option.Title;
                             list.Add(model);
                             // A single choice is still saved as a one-element list, e.g.
-                            // [{"Key":"a","Value":"Red"}], the same shape as multi-choice.
+                            // [{"key":"a","value":"Red"}], the same shape as multi-choice.
                             var text = JsonConvert.SerializeObject(list);
                             attendee.RegistrationInfo.Add(item.Id, text);
                             break;

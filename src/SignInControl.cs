@@ -292,11 +292,11 @@ namespace ValroZo
                                     break;
                                 case NewTopicType.SingleChoice:
                                 case NewTopicType.MultiChoice:
-                                    // Choice answers are stored as ';'-separated option keys and
-                                    // printed as option titles, in the option order rather than
-                                    // the stored order. Example: the keys "c;a" with options
-                                    // a=Red, b=Green, c=Blue print as "Red ;Blue".
-                                    var myValueList = attendee.Datas[field.fid].Split(';').ToList();
+                                    // Choice answers are stored as a JSON list of key/value items
+                                    // and printed as option titles, in the option order rather
+                                    // than the stored order. Example: the keys c and a with
+                                    // options a=Red, b=Green, c=Blue print as "Red ;Blue".
+                                    var myValueList = (JsonConvert.DeserializeObject<List<AddUserForm.ChoiceModel>>(attendee.Datas[field.fid]) ?? new List<AddUserForm.ChoiceModel>()).Select(choice => choice.Key).ToList();
                                     var newValueList = new List<string>();
 
                                     foreach (var ChoiceOption in topic.TopicBody.Options)
@@ -624,7 +624,7 @@ namespace ValroZo
             {
                 var taskForm = new TaskForm(true);
                 taskForm.Show();
-                CheckInPointList.SelectedItem = CheckInPointList.Items.Cast<ComboBoxItem>().First(item => item.Value == PmSys.CurrentCheckPoint);
+                CheckInPointList.SelectedItem = CheckInPointList.Items.Cast<ComboBoxItem>().First(item => ((CheckPoint)item.Value).Id == PmSys.CurrentCheckPoint.Id);
             }
             else
             {
@@ -766,7 +766,7 @@ namespace ValroZo
                                     LenTID, TIDFlag, ListBuffer, ref Totallen, ref TagCount,
                                     PmSys.Comportindex);
 
-                    if ((fCmdRet == 1) | (fCmdRet == 2) | (fCmdRet == 3) | (fCmdRet == 4) | (fCmdRet == 0xFB))
+                    if (((fCmdRet == 1) | (fCmdRet == 2) | (fCmdRet == 3) | (fCmdRet == 4) | (fCmdRet == 0xFB)) && TagCount > 0)
                     {
                         byte[] daw = new byte[Totallen];
                         Array.Copy(ListBuffer, daw, Totallen);

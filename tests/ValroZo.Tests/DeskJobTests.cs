@@ -41,12 +41,19 @@ namespace ValroZo.Tests
             Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is TaskForm && f.Visible);
             Assert.Equal("cp3", PmSys.CurrentCheckPoint.Id);
             Assert.Equal(2, sign.CheckInPointList.SelectedIndex);
+            TestEnv.Call(sign.FindForm(), "Upload");
+            int taskForms = Application.OpenForms.OfType<TaskForm>().Count();
+            sign.CheckInPointList.SelectedIndex = 3;
+            TestEnv.Call(sign, "CheckInPointList_SelectionChangeCommitted", null, null);
+            Assert.Equal(taskForms + 1, Application.OpenForms.OfType<TaskForm>().Count());
+            Assert.Equal("cp3", PmSys.CurrentCheckPoint.Id);
+            Assert.Equal(2, sign.CheckInPointList.SelectedIndex);
 
             PmSys.Role = 1;
             TestEnv.Call(sign, "CheckInPointList_MouseClick", null, null);
             TestEnv.Call(sign, "btnChangeEvent_Click", null, null);
             PmSys.Role = 0;
-            Assert.Equal(new[] { "当前账号不允许切换签到点", "当前登录用户不允许切换会议" }, TestEnv.Messages);
+            Assert.Equal(new[] { "同步成功", "当前账号不允许切换签到点", "当前登录用户不允许切换会议" }, TestEnv.Messages);
         }
 
         [Fact]

@@ -165,6 +165,14 @@ namespace ValroZo.Tests
             TestEnv.Call(sign, "timerRfid_Tick", null, null);
             Assert.Equal(before + 1, CheckIns("10010007"));
             Assert.Equal("10010007", sign.SignIntextBox.Text);
+
+            File.WriteAllText(tags, "");
+            TestEnv.Call(sign, "signInResultControl_ContinueClick", null, null);
+            sign.SignIntextBox.Text = "5678";
+            TestEnv.Call(sign, "CheckInClick");
+            TestEnv.Call(sign, "timerRfid_Tick", null, null);
+            Assert.True(sign.userListpanel.Visible);
+            Assert.Equal(2, sign.userListdataGridView.Rows.Count);
         }
 
         [Fact]

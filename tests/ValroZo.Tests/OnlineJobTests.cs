@@ -152,9 +152,9 @@ namespace ValroZo.Tests
             Assert.All(grid.Rows.Cast<DataGridViewRow>(), r => Assert.Equal("10010005", r.Cells[2].Value));
         }
 
-        private static AddUserForm GuestForm(string name, string phone)
+        private static AddUserForm GuestForm(string name, string phone, AddUserForm form = null)
         {
-            var form = new AddUserForm();
+            form = form ?? new AddUserForm();
             TestEnv.Call(form, "AddUserForm_Load", null, null);
             var panel = TestEnv.Field<Panel>(form, "panel1");
             ((TextBox)panel.Controls.Find("t1", true)[0]).Text = name;
@@ -165,14 +165,22 @@ namespace ValroZo.Tests
         [Fact]
         public void AddGuest_OnlineInsertsOnServerOfflineIsRefused()
         {
-            TestEnv.UseEvent(1001, "cp3");
+            var sign = SignInScreen("cp3");
             TestEnv.WatchMessages();
-            var form = GuestForm("Guest One", "15000001234");
+            var form = GuestForm("Guest One", "15000001234", TestEnv.Field<AddUserForm>(sign, "addForm"));
+            var panel = TestEnv.Field<Panel>(form, "panel1");
+            ((ComboBox)panel.Controls.Find("t8", true)[0]).SelectedIndex = 1;
+            var hobbies = (CheckedListBox)panel.Controls.Find("t9", true)[0];
+            hobbies.SetItemChecked(0, true);
+            hobbies.SetItemChecked(2, true);
             Models.CheckInHelperModels.AttendeeObj added = null;
             form.OkClick += a => added = a;
             TestEnv.Call(form, "confirmbutton_Click", null, null);
             Assert.Equal("Guest One", added.Name);
             Assert.Empty(TestEnv.Messages);
+            var rows = TestEnv.Field<Panel>(TestEnv.Field<SignInResultControl>(sign, "_signInResultControl"), "panel1").Controls.OfType<Label>().Select(l => l.Text).ToList();
+            Assert.Contains("喜欢的颜色：绿 ", rows);
+            Assert.Contains("兴趣：读书 音乐 ", rows);
             PmSys.CurrentCheckPoint = PmSys.CurrentEvent.CheckPoints.First(p => p.Id == "cp3");
             Assert.Equal(added.CheckCode, new DataService().QueryAttendeeObj("15000001234").Single().CheckCode);
 
