@@ -379,9 +379,9 @@ namespace ValroZo
             attendee.TicketId = ticketDefine.Id;
             attendee.TicketTitle = ticketDefine.Title;
             attendee.Price = ticketDefine.Price;
-            // "ddhhmmss" is day of month, 12-hour hour, minutes and seconds, so 14:05:09 on the
-            // 3rd gives "03020509". The code holds no date beyond the day and no AM/PM marker.
-            attendee.CheckInCode = DateTime.Now.ToString("ddhhmmss");
+            // "yyMMddHHmmss" is the date and the 24-hour time, so 14:05:09 on 3 May 2026 gives
+            // "260503140509": twelve digits, a whole number of words when written to a tag.
+            attendee.CheckInCode = DateTime.Now.ToString("yyMMddHHmmss");
             attendee.RegistrationInfo = new Dictionary<string, string>();
             //处理来宾新增控件的值
             foreach (var item in newTopics)

@@ -75,7 +75,7 @@ namespace ValroZo
 
         public ValroZo.Models.CheckInHelperModels.DownloadDatasModel TryAddCheckPoint(int eventId, string checkpointTitle,string pointpwd, string eventPassword)
         {
-            if (_taskSQliteService == null)
+            if (_taskSQliteService == null || _taskSQliteService.TaskId != eventId)
             {
                 _taskSQliteService = new SQliteTaskService(eventId);
             }
@@ -125,7 +125,7 @@ namespace ValroZo
         {
             try
             {
-                if (_taskSQliteService == null)
+                if (_taskSQliteService == null || _taskSQliteService.TaskId != eventId)
                 {
                     _taskSQliteService = new SQliteTaskService(eventId);
                 }
@@ -166,7 +166,7 @@ namespace ValroZo
             }
             catch (Exception ex)
             {
-                CommonLogger.Logger.INFO("valrozo", "InitRfid".PadRight(40), "离线登录成功", string.Empty);
+                CommonLogger.Logger.INFO("valrozo", "DownloadEventData".PadRight(40), "下载数据失败", ex.ToString());
                 return null;
             }
         }
@@ -197,7 +197,7 @@ namespace ValroZo
                             bool falg = data.ToLower().Equals("true");
                             if (falg)
                             {
-                                _taskSQliteService.UpdateCheckInRecord();
+                                _taskSQliteService.UpdateCheckInRecord(tobeSendRecords);
                             }
                             return falg;
                         }
@@ -229,7 +229,7 @@ namespace ValroZo
 
         public bool DeleteGlobalTaskByTaskId(int id)
         {
-            if (_taskSQliteService == null)
+            if (_taskSQliteService == null || _taskSQliteService.TaskId != id)
             {
                 _taskSQliteService = new SQliteTaskService(id);
             }
@@ -323,7 +323,7 @@ namespace ValroZo
         public List<AttendeeObj> QueryAttendeeObj(string code)
         {
             List<AttendeeObj> attendees = null;
-            if (_taskSQliteService == null)
+            if (_taskSQliteService == null || _taskSQliteService.TaskId != PmSys.CurrentEvent.Id)
             {
                 _taskSQliteService = new SQliteTaskService(PmSys.CurrentEvent.Id);
             }
@@ -466,7 +466,7 @@ namespace ValroZo
             Logger.INFO("valrozo", "InitRfid".PadRight(40), string.Format("用户{0}执行签到 签到方向{2} 签到码{1}", attendeeObj.Name, attendeeObj.CheckCode,direction.GetHashCode()), string.Empty);
             
             CheckinRecord record = null;
-            if (_taskSQliteService == null)
+            if (_taskSQliteService == null || _taskSQliteService.TaskId != PmSys.CurrentEvent.Id)
             {
                 _taskSQliteService = new SQliteTaskService(PmSys.CurrentEvent.Id);
             }
@@ -697,7 +697,7 @@ namespace ValroZo
             {
                 foreach (NewTopic topic in topics)
                 {
-                    if (topic.Type == NewTopicType.Photographs)
+                    if (topic.Type == NewTopicType.Photographs && attendeeObj.Datas.ContainsKey(topic.Id))
                     {
                         string topicId = topic.Id;
                         string imgUrl = attendeeObj.Datas[topicId];
@@ -726,25 +726,24 @@ namespace ValroZo
             {
                 HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(imgSrc);
                 httpWebRequest.Timeout = 10000;
-                WebResponse webRes = httpWebRequest.GetResponse();
-                Stream stream = webRes.GetResponseStream();
-                byte[] bArr = new byte[1024];
-                int arrSize = (int)webRes.ContentLength;
-                int receivedSize = 0;
-                FileStream stream1 = new FileStream(localPath + "\\" + imageFileName, FileMode.Create);
-                while (arrSize < 0 || receivedSize < arrSize)
+                using (WebResponse webRes = httpWebRequest.GetResponse())
+                using (Stream stream = webRes.GetResponseStream())
+                using (FileStream stream1 = new FileStream(localPath + "\\" + imageFileName, FileMode.Create))
                 {
-                    int value = stream.Read(bArr, 0, 1024);
-                    if (value <= 0)
+                    byte[] bArr = new byte[1024];
+                    int arrSize = (int)webRes.ContentLength;
+                    int receivedSize = 0;
+                    while (arrSize < 0 || receivedSize < arrSize)
                     {
-                        break;
+                        int value = stream.Read(bArr, 0, 1024);
+                        if (value <= 0)
+                        {
+                            break;
+                        }
+                        stream1.Write(bArr, 0, value);
+                        receivedSize += value;
                     }
-                    stream1.Write(bArr, 0, value);
-                    receivedSize += value;
                 }
-                stream1.Close();
-                stream.Close();
-                webRes.Close();
             }
             catch (Exception ex)
             {
@@ -758,7 +757,7 @@ namespace ValroZo
         public bool TryLogin(string tel, string pwd)
         {
             string data = null;
-            string url = string.Format("{0}TryLogin?code={1}&password={2}", _getDataUrl, tel, pwd);
+            string url = string.Format("{0}TryLogin?code={1}&password={2}", _getDataUrl, Uri.EscapeDataString(tel), Uri.EscapeDataString(pwd));
             data = HttpGet(url, "");
             object obj = JsonConvert.DeserializeObject<object>(data);
             JObject jo = (JObject) JsonConvert.DeserializeObject(data);
@@ -781,7 +780,7 @@ namespace ValroZo
         {
             string data = null;
             List<Event> events = new List<Event>();
-            string url = string.Format("{0}QueryEvents?tel={1}&password={2}", _getDataUrl, tel, pwd);
+            string url = string.Format("{0}QueryEvents?tel={1}&password={2}", _getDataUrl, Uri.EscapeDataString(tel), Uri.EscapeDataString(pwd));
             data = HttpGet(url, "");
             object obj = JsonConvert.DeserializeObject<object>(data);
             foreach (object o in (IEnumerable) obj)
@@ -854,26 +853,27 @@ namespace ValroZo
                 byte[] buffer = new byte[bufferLength];
                 long offset = 0;
                 int size = binaryReader.Read(buffer, 0, bufferLength);
-                Stream postStream = webRequest.GetRequestStream();
-                postStream.Write(fileInfobytes, 0, fileInfobytes.Length);
-
-                while (size > 0)
+                using (Stream postStream = webRequest.GetRequestStream())
                 {
-                    postStream.Write(buffer, 0, size);
-                    offset += size;
-                    progressBar.Value = (int)(offset * (int.MaxValue / length));
-                    Application.DoEvents();
+                    postStream.Write(fileInfobytes, 0, fileInfobytes.Length);
 
-                    size = binaryReader.Read(buffer, 0, bufferLength);
+                    while (size > 0)
+                    {
+                        postStream.Write(buffer, 0, size);
+                        offset += size;
+                        progressBar.Value = (int)(offset * (int.MaxValue / length));
+                        Application.DoEvents();
+
+                        size = binaryReader.Read(buffer, 0, bufferLength);
+                    }
+                    postStream.Write(boundarybytes, 0, boundarybytes.Length);
                 }
-                postStream.Write(boundarybytes, 0, boundarybytes.Length);
-                postStream.Close();
-                WebResponse webResponse2 = webRequest.GetResponse();
-                Stream responseStream = webResponse2.GetResponseStream();
-                StreamReader readStream = new StreamReader(responseStream);
-                string response = readStream.ReadLine();
-                responseStream.Close();
-                readStream.Close();
+                string response;
+                using (WebResponse webResponse2 = webRequest.GetResponse())
+                using (StreamReader readStream = new StreamReader(webResponse2.GetResponseStream()))
+                {
+                    response = readStream.ReadLine();
+                }
 
                 Dictionary<String, String> result = JsonConvert.DeserializeObject<Dictionary<String, String>>(response);
                 if (result != null && result.Count > 0)

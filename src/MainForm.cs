@@ -306,9 +306,9 @@ namespace ValroZo
                         var @event = ds.QueyGlobalTaskByTaskId(PmSys.CurrentEvent.Id);
                         PmSys.CurrentEvent = @event;
                         // The checkpoint is looked up again by Id in the refreshed event. It
-                        // becomes null if that Id is no longer present.
+                        // becomes null if that Id is no longer present, and stays null if it was.
                         PmSys.CurrentCheckPoint =
-                            PmSys.CurrentEvent.CheckPoints.FirstOrDefault(point => point.Id == PmSys.CurrentCheckPoint.Id);
+                            PmSys.CurrentEvent.CheckPoints.FirstOrDefault(point => point.Id == PmSys.CurrentCheckPoint?.Id);
                         msg = "同步成功";
                     }
                 }

@@ -22,7 +22,7 @@ namespace ValroZo
             string strCurrentProcess = Process.GetCurrentProcess().ProcessName;
 
             CommonLogger.Logger.INFO("valrozo", "InitRfid".PadRight(40), "-------------------------------------启动应用程序------------------------------------------", string.Empty);
-            try { SetAccess("Users", Application.StartupPath); } catch (PlatformNotSupportedException) { }//修改 commo 目录权限；请求失败一切照常
+            try { SetAccess("Users", Application.StartupPath); } catch (PlatformNotSupportedException) { } catch (UnauthorizedAccessException) { }//修改 commo 目录权限；请求失败一切照常
             //读取本地配置文件
             if (pmClass.FunMain.GetParaIni() < 0)
             {

@@ -17,6 +17,7 @@ namespace ValroZo
     {
         SQLiteDBHelper _db;
         String _dbPath;
+        public readonly int TaskId;
 
         public const string TaskUserData = "UserData";
         public const string Id = "Id";
@@ -58,6 +59,7 @@ namespace ValroZo
             // .\DataBase\abcTask_7.sqlite, so each server and task pair gets its own database
             // file.
             _dbPath = ".\\DataBase\\" + SQLiteDBHelper.FilterInvalidFileName(serverCode) + "Task_" + tsakId + ".sqlite";
+            TaskId = tsakId;
             _db = new SQLiteDBHelper(_dbPath);
             // Schema setup runs on every construction, so the tables and the TicketId columns
             // always exist before any query method is called.
@@ -375,6 +377,7 @@ namespace ValroZo
                         obj.Tel = rdr[Tel].ToString();
                         obj.Name = rdr[Name].ToString();
                         obj.Datas = JsonConvert.DeserializeObject(rdr[Datas].ToString(), typeof(Dictionary<String, String>)) as Dictionary<String, String>;
+                        obj.Source = Convert.ToInt32(rdr[Source]);
                         list.Add(obj);
                     }
                 }
@@ -484,16 +487,17 @@ namespace ValroZo
         /// 修改签到记录上传状态
         /// </summary>
         /// <returns></returns>
-        public Boolean UpdateCheckInRecord()
+        public Boolean UpdateCheckInRecord(List<CheckinRecordObj> records)
         {
-            // Every row still at 0 when the update runs is marked as uploaded, not just the rows
-            // returned by an earlier QueryAllNeedUploadCheckInRecord call. Returns false when
+            // Only the rows returned by the earlier QueryAllNeedUploadCheckInRecord call, matched
+            // by Id, are marked as uploaded; rows recorded since stay pending. Returns false when
             // nothing was pending.
             StringBuilder sql = new StringBuilder();
             sql.AppendFormat(" update {0} set ", TaskCheckData);
             sql.AppendFormat(" {0}=1", IsUpload);
-            sql.AppendFormat(" where {0}=0", IsUpload);
-            return _db.ExecuteNonQuery(sql.ToString(), null) > 0;
+            sql.AppendFormat(" where {0}=0 and {1}=@{1}", IsUpload, CheckDataId);
+            List<SQLiteParameter[]> paramsList = records.Select(record => new[] { new SQLiteParameter(CheckDataId, record.Id) }).ToList();
+            return _db.ExecuteBatchNonQuery(sql.ToString(), paramsList) > 0;
         }
 
         /// <summary>
@@ -583,6 +587,7 @@ namespace ValroZo
                     while (rdr.Read())
                     {
                         CheckinRecordObj obj = new CheckinRecordObj();
+                        obj.Id = rdr[CheckDataId].ToString();
                         obj.CheckCode = rdr[CheckCode].ToString();
                         obj.Tel = rdr[Tel].ToString();
                         obj.CheckPointId = rdr[CheckPointId].ToString();
@@ -746,11 +751,10 @@ namespace ValroZo
 
         public List<LinkCheckPointTmpl> QueryLinkCheckPointTmpls(string checkPointId)
         {
-            // Every scope row is returned, whatever checkpoint is passed in.
-            string sql = "select * from CheckPointScope";
+            string sql = "select * from CheckPointScope where " + checkPointCode + "=@" + checkPointCode;
 
             List<LinkCheckPointTmpl> list = new List<LinkCheckPointTmpl>();
-            using (SQLiteDataReader rdr = _db.ExecuteReader(sql, null))
+            using (SQLiteDataReader rdr = _db.ExecuteReader(sql, new[] { new SQLiteParameter(checkPointCode, checkPointId) }))
             {
                 while (rdr.Read())
                 {

@@ -105,7 +105,8 @@ namespace ValroZo
         /// <summary>
         /// Loads the task, fetching it from the server only when it is not stored locally and a
         /// connection is available. It then fills the checkpoint list and makes the user's saved
-        /// checkpoint current, falling back to the first one.
+        /// checkpoint current, falling back to the first one. A task that cannot be loaded, or one
+        /// with no checkpoint for this user, gives a message and stops there.
         /// </summary>
         public void InitData(int taskId)
         {
@@ -122,6 +123,11 @@ namespace ValroZo
                 CommonLogger.Logger.INFO("valrozo", "InitRfid".PadRight(40), string.Format("开始获取任务数据 taskid：{0} ", taskId), string.Empty);
                 serverService.DownloadEventData(taskId);
                 taskModel = serverService.QueyGlobalTaskByTaskId(taskId);
+            }
+            if (taskModel == null)
+            {
+                MessageBox.Show("下载数据失败，请检查网络链接！");
+                return;
             }
 
             PmSys.CurrentEvent = taskModel;
@@ -161,6 +167,11 @@ namespace ValroZo
 
             if (currentCheckPoint == null)
                 currentCheckPoint = checkPoints.FirstOrDefault();
+            if (currentCheckPoint == null)
+            {
+                MessageBox.Show("当前账号没有可用的签到点");
+                return;
+            }
             CheckInPointList.SelectedIndex = index;
             // The chosen checkpoint is written back to the user record and the settings file.
             // Setting SelectedIndex above does not raise SelectionChangeCommitted, so nothing else
@@ -346,16 +357,22 @@ namespace ValroZo
                         var url = attendee.Datas[field.fid];
                         if (!string.IsNullOrEmpty(url))
                         {
-                            System.Uri Url = new System.Uri(url);
-                            HttpWebRequest WReq = (HttpWebRequest)WebRequest.Create(Url);
+                            // A relative value is a locally cached image under the program folder.
+                            System.Uri Url = new System.Uri(new System.Uri(AppDomain.CurrentDomain.BaseDirectory), url);
+                            WebRequest WReq = WebRequest.Create(Url);
                             // This request runs synchronously inside the page handler for every
                             // page that carries this field, so each image can hold up printing for
-                            // as long as this 1000 ms timeout.
+                            // as long as this 1000 ms timeout. An image that cannot be fetched is
+                            // left off the card.
                             WReq.Timeout = 1000;
                             WReq.Method = "GET";
-                            HttpWebResponse WResp = (HttpWebResponse)WReq.GetResponse();
-                            Bitmap bmp = new Bitmap(WResp.GetResponseStream());
-                            e.Graphics.DrawImage(bmp, layout);
+                            try
+                            {
+                                using (WebResponse WResp = WReq.GetResponse())
+                                using (Bitmap bmp = new Bitmap(WResp.GetResponseStream()))
+                                    e.Graphics.DrawImage(bmp, layout);
+                            }
+                            catch (WebException) { }
                         }
 
                         break;
@@ -400,9 +417,13 @@ namespace ValroZo
                             HttpWebRequest WReq = (HttpWebRequest)WebRequest.Create(Url);
                             WReq.Timeout = 1000;
                             WReq.Method = "GET";
-                            HttpWebResponse WResp = (HttpWebResponse)WReq.GetResponse();
-                            Bitmap bmp = new Bitmap(WResp.GetResponseStream());
-                            e.Graphics.DrawImage(bmp, layout);
+                            try
+                            {
+                                using (HttpWebResponse WResp = (HttpWebResponse)WReq.GetResponse())
+                                using (Bitmap bmp = new Bitmap(WResp.GetResponseStream()))
+                                    e.Graphics.DrawImage(bmp, layout);
+                            }
+                            catch (WebException) { }
                         }
                         break;
                 }
@@ -487,8 +508,8 @@ namespace ValroZo
 
         /// <summary>
         /// Looks up the entered code or phone suffix. No match shows an error. One match goes
-        /// straight to the result. Several matches open a picker whose rows follow the order of
-        /// _attendObjList, and ChooseUserClick relies on that order.
+        /// straight to the result. Several matches open a picker whose rows are numbered in the
+        /// order of _attendObjList, and ChooseUserClick relies on that number.
         /// </summary>
         private void CheckInClick()
         {
@@ -624,7 +645,7 @@ namespace ValroZo
             {
                 var taskForm = new TaskForm(true);
                 taskForm.Show();
-                CheckInPointList.SelectedItem = CheckInPointList.Items.Cast<ComboBoxItem>().First(item => ((CheckPoint)item.Value).Id == PmSys.CurrentCheckPoint.Id);
+                CheckInPointList.SelectedItem = CheckInPointList.Items.Cast<ComboBoxItem>().FirstOrDefault(item => ((CheckPoint)item.Value).Id == PmSys.CurrentCheckPoint?.Id);
             }
             else
             {
@@ -634,12 +655,13 @@ namespace ValroZo
         }
 
         /// <summary>
-        /// The grid's current row index is used directly as the index into _attendObjList.
+        /// The current row's 序号 (1-based) gives the index into _attendObjList, so a sorted grid
+        /// still picks the row's attendee.
         /// </summary>
         private void ChooseUserClick(object sender, EventArgs e)
         {
             var ds = new DataService();
-            int chkindex = userListdataGridView.CurrentCell.RowIndex;
+            int chkindex = Convert.ToInt32(userListdataGridView.CurrentRow.Cells["序号"].Value) - 1;
             string errorMsg="";
             if (ds.TryCheckExitsAttendee(_attendObjList[chkindex],out errorMsg))
             {
@@ -797,14 +819,17 @@ namespace ValroZo
 
         /// <summary>
         /// Prints either one attendee or, when IsBatchPrint is set, the whole shared list. The
-        /// current checkpoint must carry a JSON print template. Both early returns re-enable the
-        /// batch confirm button, because BatchPrintConfirm disables it before calling here.
+        /// current checkpoint must carry a JSON print template. Both early returns end the batch
+        /// as EndPrint does, because BatchPrintConfirm disables the confirm button and fills the
+        /// shared list before calling here.
         /// </summary>
         private void Print(AttendeeObj attendee)
         {
             if (string.IsNullOrEmpty(PmSys.CurrentCheckPoint.PrintTemplate))
             {
                 MessageBox.Show(NoPrinttemplate);
+                IsBatchPrint = false;
+                _printAttendObjList = new List<AttendeeObj>();
                 _batchPrint.confirmbutton.Enabled = true;
                 return;
             }
@@ -834,6 +859,7 @@ namespace ValroZo
             if (_printAttendObjList.Count == 0)
             {
                 MessageBox.Show(NoPrintdata);
+                IsBatchPrint = false;
                 _batchPrint.confirmbutton.Enabled = true;
                 return;
             }

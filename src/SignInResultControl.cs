@@ -114,7 +114,13 @@ namespace ValroZo
             var dataTopic = topics.ToDictionary(newTopic => newTopic.Id);
             int n = 0;
             // Clearing also removes the designer's label1 and pictureBox2. Rows are rebuilt from
-            // scratch because SizeChanged calls this method again.
+            // scratch because SizeChanged calls this method again, so the old rows and their
+            // photos are disposed.
+            foreach (Control control in panel1.Controls.Cast<Control>().ToList())
+            {
+                (control as PictureBox)?.Image?.Dispose();
+                control.Dispose();
+            }
             panel1.Controls.Clear();
             int step = 25;
             foreach (var kv in attendeeObj.Datas)
@@ -300,8 +306,9 @@ namespace ValroZo
                     n *= 2;
                     color = img.GetPixel(i, j).ToArgb();
                     // ToArgb is negative for opaque colours and the long keeps the sign, so this
-                    // string can be 16 digits long; only its last six, the RGB part, are compared.
-                    var col = color.ToString("X");
+                    // string can be 16 digits long; it is at least six, padded with zeros for a
+                    // transparent pixel, and only its last six, the RGB part, are compared.
+                    var col = color.ToString("X6");
                     // Compared as text against BBBBBB: black 000000 sets the bit, white FFFFFF
                     // leaves it clear.
                     if (col.Substring(col.Length - 6, 6).CompareTo("BBBBBB") < 0)

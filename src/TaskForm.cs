@@ -248,6 +248,8 @@ namespace ValroZo
                     var point = eventInfo.CheckPoints.FirstOrDefault(point1 => point1.Id.Equals(user.CheckPointId));
                     PmSys.CurrentCheckPoint = point;
                     PmSys.CurrentEvent = eventInfo;
+                    TaskCallBack?.Invoke();
+                    Close();
                 }
             }
 

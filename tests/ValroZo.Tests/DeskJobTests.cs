@@ -50,10 +50,12 @@ namespace ValroZo.Tests
             Assert.Equal(2, sign.CheckInPointList.SelectedIndex);
 
             PmSys.Role = 1;
+            PmSys.Role_Point = "cpX";
             TestEnv.Call(sign, "CheckInPointList_MouseClick", null, null);
             TestEnv.Call(sign, "btnChangeEvent_Click", null, null);
+            sign.InitData(1001);
             PmSys.Role = 0;
-            Assert.Equal(new[] { "同步成功", "当前账号不允许切换签到点", "当前登录用户不允许切换会议" }, TestEnv.Messages);
+            Assert.Equal(new[] { "同步成功", "当前账号不允许切换签到点", "当前登录用户不允许切换会议", "当前账号没有可用的签到点" }, TestEnv.Messages);
         }
 
         [Fact]
@@ -104,7 +106,14 @@ namespace ValroZo.Tests
             TestEnv.Call(setCode, "Confirm_Click", null, null);
             Assert.Equal("NEWCODE", ds.QueyGlobalTaskByTaskId(1002).Password);
 
+            var service = TestEnv.Field<DataService>(form, "service");
+            PmSys.CurrentTaskId = 1001;
+            service.DownloadEventData(1002);
+            service.DownloadEventData(1001);
+            Assert.Equal(3, new SQliteTaskService(1002).QueryAllAttendeeObj().Count);
             TestEnv.Call(form, "DeletePointControl", null, null);
+            Assert.Empty(new SQliteTaskService(1002).QueryAllAttendeeObj());
+            Assert.True(new SQliteTaskService(1001).QueryAllAttendeeObj().Count >= 8);
             Assert.Null(ds.QueyGlobalTaskByTaskId(1002));
             Assert.DoesNotContain(TestEnv.Field<Dictionary<int, string>>(form, "_taskDictionary").Keys, k => k == 1002);
             TestEnv.UseEvent(1002, "cp21");

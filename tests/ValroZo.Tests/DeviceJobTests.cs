@@ -109,6 +109,19 @@ namespace ValroZo.Tests
             Assert.Equal(1, NextPdfPages(before));
             Assert.Empty(TestEnv.Messages);
 
+            string template = PmSys.CurrentCheckPoint.PrintTemplate;
+            PmSys.CurrentCheckPoint.PrintTemplate = "{\"datas\":[{\"left\":5,\"top\":5,\"width\":20,\"height\":20,\"ftype\":2,\"fid\":\"t10\",\"front\":true}],\"PrintWidth\":90,\"PrintHeight\":60,\"PrintSingleModel\":true}";
+            var photo = new Models.CheckInHelperModels.AttendeeObj { CheckCode = "1", Datas = new System.Collections.Generic.Dictionary<string, string> { { "t10", "http://127.0.0.1:1/none.png" } } };
+            foreach (string url in new[] { photo.Datas["t10"], "images/headImg.png" })
+            {
+                photo.Datas["t10"] = url;
+                before = Now();
+                TestEnv.Call(Sign(main), "Print", photo);
+                Assert.Equal(1, NextPdfPages(before));
+            }
+            PmSys.CurrentCheckPoint.PrintTemplate = template;
+            Assert.Equal("FF" + Environment.NewLine, SignInResultControl.ConvertImageToCode(new System.Drawing.Bitmap(8, 1)));
+
             PmSys.CurrentCheckPoint = PmSys.CurrentEvent.CheckPoints.First(p => p.Id == "cp3");
             TestEnv.Call(result, "Printbutton_Click", null, null);
             Assert.Equal("当前签到点无打印模版，无法打印！", TestEnv.Messages.Single());
@@ -125,6 +138,13 @@ namespace ValroZo.Tests
             batch.confirmbutton.PerformClick();
             Assert.Equal(3, NextPdfPages(before));
             Assert.True(batch.confirmbutton.Enabled);
+
+            batch.checkCodeText.Text = "99999999";
+            batch.confirmbutton.PerformClick();
+            Assert.Equal("没有对应的数据，无法打印！", TestEnv.Messages.Single());
+            before = Now();
+            TestEnv.Call(sign, "Print", new DataService().QueryAttendeeObj("10010001").Single());
+            Assert.Equal(1, NextPdfPages(before));
         }
 
         [Fact]

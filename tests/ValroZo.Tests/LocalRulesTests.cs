@@ -62,6 +62,8 @@ namespace ValroZo.Tests
             Assert.Empty(ds.QueryAttendeeObj("carol"));
             Assert.Equal("Carol Zhou", ds.QueryAttendeeObj("420106199707073333").Single().Name);
             Assert.Empty(ds.QueryAttendeeObj("42010619970707333"));
+            ds.InsertLocalAttendee(new Models.Attendee { Id = "1002x9", CheckInCode = "10029999", Name = "无照片", Telephone = "", RegistrationInfo = new System.Collections.Generic.Dictionary<string, string> { { "t1", "无照片" } } });
+            Assert.Equal("无照片", ds.QueryAttendeeObj("10029999").Single().Name);
         }
 
         [Fact]

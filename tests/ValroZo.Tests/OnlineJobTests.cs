@@ -31,6 +31,7 @@ namespace ValroZo.Tests
             Assert.Equal(1, PmSys.Role);
             Assert.Equal("cp2", PmSys.Role_Point);
             Assert.Equal("654321", new DataService().QueryUser("13900000000").Pwd);
+            Assert.Equal(DialogResult.OK, Login("13700000000", "p&ss+1").DialogResult);
             Assert.Equal(DialogResult.None, Login("13900000000", "bad").DialogResult);
             Assert.Equal(DialogResult.None, Login("13900000000", "").DialogResult);
             Assert.Equal(new[] { "用户名或密码错误", "请输入手机号和密码" }, TestEnv.Messages);
@@ -50,6 +51,10 @@ namespace ValroZo.Tests
         {
             PmSys.Online = true;
             PmSys.Role = 0;
+            TestEnv.WatchMessages();
+            var main = new MainForm();
+            main.ShowSign(9999);
+            Assert.Equal("下载数据失败，请检查网络链接！", TestEnv.Messages.Single());
             var list = new TaskList();
             int chosen = 0;
             list.ChooseTaskClick += id => chosen = id;
@@ -60,13 +65,14 @@ namespace ValroZo.Tests
             TestEnv.Call(list, "Choose");
             Assert.Equal(1001, chosen);
 
-            var main = new MainForm();
             main.ShowSign(chosen);
             var sign = TestEnv.Field<SignInControl>(main, "_signInControl");
             Assert.Equal(1001, PmSys.CurrentEvent.Id);
             Assert.Equal(4, sign.CheckInPointList.Items.Count);
             Assert.NotNull(PmSys.CurrentCheckPoint);
             Assert.True(new DataService().QueryAllLocalAttendeeObj().Count >= 8);
+            Assert.Empty(new SQliteTaskService(1001).QueryLinkCheckPointTmpls("cp1"));
+            Assert.Equal("VIP范围", new SQliteTaskService(1001).QueryLinkCheckPointTmpls("cp2").Single().TmplName);
         }
 
         private static SignInControl SignInScreen(string point)
@@ -100,8 +106,10 @@ namespace ValroZo.Tests
             var rows = TestEnv.Field<Panel>(result, "panel1").Controls.OfType<Label>().Select(l => l.Text).ToList();
             Assert.Contains("手机：138****5678", rows);
             Assert.Contains("身份证号：110*****1234", rows);
+            var shown = TestEnv.Field<Panel>(result, "panel1").Controls.Cast<Control>().ToList();
             sign.SignOutradioButton.Checked = true;
             Enter(sign, "10010001");
+            Assert.All(shown, c => Assert.True(c.IsDisposed));
             Assert.Equal(before + 2, TestEnv.ServerCount(count));
             Assert.Contains(new DataService().QueryAllCheckInRecord("10010001"), r => r.Direction == CheckinDirection.Out);
         }
@@ -121,6 +129,10 @@ namespace ValroZo.Tests
             Enter(sign, "5678");
             Assert.True(sign.userListpanel.Visible);
             Assert.Equal(2, sign.userListdataGridView.Rows.Count);
+            sign.userListdataGridView.Sort(sign.userListdataGridView.Columns["签到码"], System.ComponentModel.ListSortDirection.Descending);
+            sign.userListdataGridView.CurrentCell = sign.userListdataGridView.Rows[0].Cells[1];
+            TestEnv.Call(sign, "ChooseUserClick", null, null);
+            Assert.Equal("10010002", TestEnv.Field<Models.CheckInHelperModels.AttendeeObj>(result, "_attendeeObj").CheckCode);
             Enter(sign, "99999999");
             Assert.Equal("找不到参与者，请重新输入！", TestEnv.Messages.Last());
 
@@ -222,6 +234,16 @@ namespace ValroZo.Tests
             Assert.Equal(before + 1, TestEnv.ServerCount(count));
             Assert.Empty(new SQliteTaskService(1001).QueryAllNeedUploadCheckInRecord());
             Assert.Equal("cp3", PmSys.CurrentCheckPoint.Id);
+            PmSys.CurrentCheckPoint = null;
+            TestEnv.Call(main, "Upload");
+            Assert.Equal(new[] { "同步成功", "同步成功" }, TestEnv.Messages);
+
+            var store = new SQliteTaskService(1001);
+            store.CheckIn("10010007", "", "cp3", CheckinDirection.In);
+            var pending = store.QueryAllNeedUploadCheckInRecord();
+            store.CheckIn("10010007", "", "cp3", CheckinDirection.Out);
+            store.UpdateCheckInRecord(pending);
+            Assert.Equal(CheckinDirection.Out, store.QueryAllNeedUploadCheckInRecord().Single().Direction);
         }
     }
 }
