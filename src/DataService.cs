@@ -759,7 +759,6 @@ namespace ValroZo
             string data = null;
             string url = string.Format("{0}TryLogin?code={1}&password={2}", _getDataUrl, Uri.EscapeDataString(tel), Uri.EscapeDataString(pwd));
             data = HttpGet(url, "");
-            object obj = JsonConvert.DeserializeObject<object>(data);
             JObject jo = (JObject) JsonConvert.DeserializeObject(data);
             if (jo["Result"].ToString() == "Success")
             {

@@ -212,7 +212,6 @@ namespace ValroZo
 
             cmbOnOffLine.Items.Add(offLine);
 
-            DataService ds = new DataService();
             cmbOnOffLine.SelectedIndex = PmSys.Online ? 0 : 1;
         }
 

@@ -144,8 +144,6 @@ namespace ValroZo
                 checkPoints = taskModel.CheckPoints;
 
             EventTitle.Text = taskModel.Title;
-            var _checkPoints = new List<CheckPoint>();
-            _checkPoints.AddRange(checkPoints);
             int index = 0;
             CheckPoint currentCheckPoint=null;
             this.CheckInPointList.Items.Clear();

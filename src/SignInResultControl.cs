@@ -485,12 +485,10 @@ namespace ValroZo
 
             int a = -1;
             string checkcode = _attendeeObj.CheckCode;
-            // A 24-character hex check code gives WordPtr 12 and len 6. Convert.ToByte throws
+            // A 24-character hex check code gives WordPtr 12. Convert.ToByte throws
             // OverflowException once a code is longer than 511 characters.
             byte WordPtr= Convert.ToByte(checkcode.Length / 2);
-            byte len = Convert.ToByte(checkcode.Length / 4);
-            byte[] EPC1 = new byte[len];
-            EPC1 = HyxHelper.HexStringToByteArray(checkcode);
+            byte[] EPC1 = HyxHelper.HexStringToByteArray(checkcode);
             byte[] Password = HyxHelper.HexStringToByteArray("00000000");
             // RfidAddr is parsed as hexadecimal.
             byte Adr = Convert.ToByte(PmSys.RfidAddr, 16);

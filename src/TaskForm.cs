@@ -111,7 +111,7 @@ namespace ValroZo
             // The list is bound to the dictionary, so SelectedItem unboxes as KeyValuePair<int,
             // string>.
             var item = (KeyValuePair<int, string>)chosePointControl.EventList.SelectedItem;
-            var id = (int)item.Key;
+            var id = item.Key;
             var flag = service.DeleteGlobalTaskByTaskId(id);
             if (flag)
             {
@@ -126,7 +126,7 @@ namespace ValroZo
         private void SetEventPassword(object sender, EventArgs e)
         {
             var item = (KeyValuePair<int, string>)chosePointControl.EventList.SelectedItem;
-            var id = (int)item.Key;
+            var id = item.Key;
             var eventInfo = service.QueyGlobalTaskByTaskId(id);
             // CurrentEvent is set to the selected task before the dialog opens.
             PmSys.CurrentEvent = eventInfo;
