@@ -15,6 +15,7 @@ using ValroZo.Models.CheckInHelperModels;
 using System.Net;
 using ValroZo.Models.Topic;
 using ValroZo.pmClass;
+using ValroZo.PrintEnum;
 using ThoughtWorks.QRCode.Codec;
 using ThoughtWorks.QRCode.Codec.Util;
 using System.Drawing.Imaging;
@@ -282,7 +283,7 @@ namespace ValroZo
                 // other value draws nothing.
                 switch (Convert.ToInt32(field.ftype))
                 {
-                    case 1:
+                    case (int)CustomTopicType.TXT:
                     case 3:
                         var fond = new Font("Simhei", field.fontsize, System.Drawing.GraphicsUnit.Millimeter);
                         var allTopicList = PmSys.CurrentEvent.Topics;
@@ -351,7 +352,7 @@ namespace ValroZo
                         }
                         break;
 
-                    case 2:
+                    case (int)CustomTopicType.IMG:
                         var url = attendee.Datas[field.fid];
                         if (!string.IsNullOrEmpty(url))
                         {
@@ -375,7 +376,7 @@ namespace ValroZo
 
                         break;
 
-                    case 10:
+                    case (int)CustomTopicType.QRCODE:
                         QRCodeEncoder qrCodeEncoder = new QRCodeEncoder();
                         // DrawImage stretches the bitmap to the field rectangle, so the scale
                         // changes only the bitmap's resolution, not its printed size.
@@ -388,7 +389,7 @@ namespace ValroZo
                         e.Graphics.DrawImage(img, layout);
                         break;
 
-                    case 11:
+                    case (int)CustomTopicType.CUSTOMTAG:
                         var customfond = new Font("Simhei", field.fontsize, System.Drawing.GraphicsUnit.Millimeter);
 
                         switch (field.textAlign)
@@ -408,7 +409,7 @@ namespace ValroZo
                         e.Graphics.DrawString(field.fname, customfond, brush, layout, style);
                         break;
 
-                    case 12:
+                    case (int)CustomTopicType.CUSTOMIMG:
                         if (!string.IsNullOrEmpty(field.fname))
                         {
                             System.Uri Url = new System.Uri(field.fname);

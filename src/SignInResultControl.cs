@@ -420,15 +420,15 @@ namespace ValroZo
         {
             switch (topicType)
             {
-                case 1: //姓名
+                case (int)CustomTopicType.TXT: //姓名
                 case 3://职位
-                case 11://所在地
+                case (int)CustomTopicType.CUSTOMTAG://所在地
                     return zpl.ZPL_DrawCHText(onePrintField.fname, "Simhei", System.Convert.ToInt32(onePrintField.left * rate), System.Convert.ToInt32(onePrintField.top * rate), 0, 36, 0, 0, 0);
-                case 2://图片
+                case (int)CustomTopicType.IMG://图片
                     return "";
-                case 10://签到码
+                case (int)CustomTopicType.QRCODE://签到码
                     return zpl.ZPL_DrawQRCode(0, 0, System.Convert.ToInt32(onePrintField.width * rate), 3, checkCode);
-                case 12://二维码
+                case (int)CustomTopicType.CUSTOMIMG:
                     return "";
                 default:
                     return "";
