@@ -457,23 +457,23 @@ namespace ValroZo
                         }
                     case NewTopicType.MultiChoice:
                         {
-                            var list = (CheckedListBox)panel1.Controls.Find(item.Id, true)[0];
+                            var listBox = (CheckedListBox)panel1.Controls.Find(item.Id, true)[0];
                             string key = string.Empty;
-                            List<ChoiceModel> _list = new List<ChoiceModel>();
-                            for (var i = 0; i < list.Items.Count; i++)
+                            List<ChoiceModel> choices = new List<ChoiceModel>();
+                            for (var i = 0; i < listBox.Items.Count; i++)
                             {
-                                if (list.GetItemChecked(i))
+                                if (listBox.GetItemChecked(i))
                                 {
-                                    key = ((ChoiceOption)list.Items[i]).Key;
+                                    key = ((ChoiceOption)listBox.Items[i]).Key;
                                     ChoiceModel model = new ChoiceModel();
                                     model.Key = key;
-                                    model.Value = ((ChoiceOption)list.Items[i]).Title;
-                                    _list.Add(model);
+                                    model.Value = ((ChoiceOption)listBox.Items[i]).Title;
+                                    choices.Add(model);
                                 }
                             }
                             // With nothing checked this serializes to "[]", and the key is still
                             // added.
-                            var text = JsonConvert.SerializeObject(_list);
+                            var text = JsonConvert.SerializeObject(choices);
                             attendee.RegistrationInfo.Add(item.Id, text);
                             break;
                         }

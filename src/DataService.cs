@@ -194,12 +194,12 @@ namespace ValroZo
                         string data = GetData("UploadCheckInData", PmSys.CurrentEvent.Id.ToString(), parameters);
                         if (!string.IsNullOrEmpty(data))
                         {
-                            bool falg = data.ToLower().Equals("true");
-                            if (falg)
+                            bool uploaded = data.ToLower().Equals("true");
+                            if (uploaded)
                             {
                                 _taskSQliteService.UpdateCheckInRecord(tobeSendRecords);
                             }
-                            return falg;
+                            return uploaded;
                         }
                         else return false;
                     }
@@ -470,7 +470,7 @@ namespace ValroZo
             {
                 _taskSQliteService = new SQliteTaskService(PmSys.CurrentEvent.Id);
             }
-            string checLocationId = PmSys.CurrentCheckPoint.Id;
+            string checkPointId = PmSys.CurrentCheckPoint.Id;
             bool online = false;
             //离线检票,直接存本地
             if (PmSys.Online)
@@ -481,7 +481,7 @@ namespace ValroZo
                 if (!string.IsNullOrEmpty(data) && !data.Equals("[]"))
                 {
                     Dictionary<string, object> parameters1 = new Dictionary<string, object>();
-                    parameters1.Add("checkpointId", checLocationId);
+                    parameters1.Add("checkpointId", checkPointId);
                     parameters1.Add("direction", direction.ToString());
                     parameters1.Add("attendeeId", attendeeObj.Id);
                     string data1 = GetData("CheckIn", PmSys.CurrentEvent.Id.ToString(), parameters1);
@@ -493,7 +493,7 @@ namespace ValroZo
                     }
                 }
             }
-            _taskSQliteService.CheckIn(attendeeObj.CheckCode, attendeeObj.Tel, checLocationId, direction, online);
+            _taskSQliteService.CheckIn(attendeeObj.CheckCode, attendeeObj.Tel, checkPointId, direction, online);
             var screenToolControl = ScreenToolControl.CreateInstrance();
             if (screenToolControl != null)
                 screenToolControl.CheckIn(attendeeObj);

@@ -41,7 +41,7 @@ namespace ValroZo
         Queue _epcQueue = new Queue();
         List<string> _passedLst = new List<string>();
 
-        UHF.RFIDCallBack elegateRFIDCallBack;
+        UHF.RFIDCallBack rfidCallBack;
 
         [DllImport("User32.dll")]
         static extern int SendMessage(IntPtr hwnd, int wMsg, IntPtr wParam, string lParam);

@@ -51,15 +51,15 @@ namespace ValroZo
         public const string PictureId = "Id";
         public const string PictureUrl = "Url";
 
-        public SQliteTaskService(int tsakId)
+        public SQliteTaskService(int taskId)
         {
             string serverCode = SQLiteDBHelper.GetServiceConfig();
             // The file name is built as .\DataBase\ + filtered server code + "Task_" + task id +
             // ".sqlite". For example, server code "abc" and task 7 give
             // .\DataBase\abcTask_7.sqlite, so each server and task pair gets its own database
             // file.
-            _dbPath = ".\\DataBase\\" + SQLiteDBHelper.FilterInvalidFileName(serverCode) + "Task_" + tsakId + ".sqlite";
-            TaskId = tsakId;
+            _dbPath = ".\\DataBase\\" + SQLiteDBHelper.FilterInvalidFileName(serverCode) + "Task_" + taskId + ".sqlite";
+            TaskId = taskId;
             _db = new SQLiteDBHelper(_dbPath);
             // Schema setup runs on every construction, so the tables and the TicketId columns
             // always exist before any query method is called.
@@ -196,15 +196,15 @@ namespace ValroZo
         {
             List<AttendeeObj> list = new List<AttendeeObj>();
             StringBuilder sql = new StringBuilder();
-            List<Models.NewTopic> _Topics = PmSys.CurrentEvent.Topics;
+            List<Models.NewTopic> topics = PmSys.CurrentEvent.Topics;
             var id = "";
             // Only the first fill-in-the-blank topic of the ID card type is used. With no such
             // topic, id stays empty and the Datas clause is left out.
-            foreach (var _tkm in _Topics)
+            foreach (var topic in topics)
             {
-                if (_tkm.Type == Topic.NewTopicType.SingleBlankFilling && _tkm.TopicBody.BlankFillingType == Topic.BlankFillingType.IdCard)
+                if (topic.Type == Topic.NewTopicType.SingleBlankFilling && topic.TopicBody.BlankFillingType == Topic.BlankFillingType.IdCard)
                 {
-                    id = _tkm.Id;
+                    id = topic.Id;
                     break;
                 }
             }

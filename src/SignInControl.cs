@@ -111,7 +111,7 @@ namespace ValroZo
         /// </summary>
         public void InitData(int taskId)
         {
-            bool bl = HyxHelper.InternetGetConnectedState();
+            bool connected = HyxHelper.InternetGetConnectedState();
             _batchPrint.Visible = false;
             _signInList.Visible = false;
             this.panel3.Visible = true;
@@ -119,7 +119,7 @@ namespace ValroZo
             DataService serverService = new DataService();
             var taskModel = serverService.QueyGlobalTaskByTaskId(taskId);
             PmSys.CurrentTaskId = taskId;
-            if (taskModel == null &bl)
+            if (taskModel == null &connected)
             {
                 CommonLogger.Logger.INFO("valrozo", "InitRfid".PadRight(40), string.Format("开始获取任务数据 taskid：{0} ", taskId), string.Empty);
                 serverService.DownloadEventData(taskId);
@@ -285,7 +285,7 @@ namespace ValroZo
                 {
                     case (int)CustomTopicType.TXT:
                     case 3:
-                        var fond = new Font("Simhei", field.fontsize, System.Drawing.GraphicsUnit.Millimeter);
+                        var font = new Font("Simhei", field.fontsize, System.Drawing.GraphicsUnit.Millimeter);
                         var allTopicList = PmSys.CurrentEvent.Topics;
                         // This is rebuilt for every text field on every page. ToDictionary throws
                         // if two topics share an Id.
@@ -309,11 +309,11 @@ namespace ValroZo
                                     var myValueList = (JsonConvert.DeserializeObject<List<AddUserForm.ChoiceModel>>(attendee.Datas[field.fid]) ?? new List<AddUserForm.ChoiceModel>()).Select(choice => choice.Key).ToList();
                                     var newValueList = new List<string>();
 
-                                    foreach (var ChoiceOption in topic.TopicBody.Options)
+                                    foreach (var option in topic.TopicBody.Options)
                                     {
-                                        if (myValueList.Contains(ChoiceOption.Key))
+                                        if (myValueList.Contains(option.Key))
                                         {
-                                            newValueList.Add(ChoiceOption.Title);
+                                            newValueList.Add(option.Title);
                                         }
                                     }
 
@@ -348,7 +348,7 @@ namespace ValroZo
                                     style.Alignment = StringAlignment.Far;
                                     break;
                             }
-                            e.Graphics.DrawString(value, fond, brush, layout, style);
+                            e.Graphics.DrawString(value, font, brush, layout, style);
                         }
                         break;
 
@@ -390,7 +390,7 @@ namespace ValroZo
                         break;
 
                     case (int)CustomTopicType.CUSTOMTAG:
-                        var customfond = new Font("Simhei", field.fontsize, System.Drawing.GraphicsUnit.Millimeter);
+                        var customFont = new Font("Simhei", field.fontsize, System.Drawing.GraphicsUnit.Millimeter);
 
                         switch (field.textAlign)
                         {
@@ -406,7 +406,7 @@ namespace ValroZo
                                 style.Alignment = StringAlignment.Far;
                                 break;
                         }
-                        e.Graphics.DrawString(field.fname, customfond, brush, layout, style);
+                        e.Graphics.DrawString(field.fname, customFont, brush, layout, style);
                         break;
 
                     case (int)CustomTopicType.CUSTOMIMG:
@@ -638,9 +638,9 @@ namespace ValroZo
         private void CheckInPointList_SelectionChangeCommitted(object sender, EventArgs e)
         {
             ComboBoxItem selected = (ComboBoxItem)CheckInPointList.Items[CheckInPointList.SelectedIndex];
-            var selcectCheck = (CheckPoint) selected.Value;
+            var selectedCheckPoint = (CheckPoint) selected.Value;
             var dataService = new DataService();
-            if (selcectCheck.Id.Equals("0"))
+            if (selectedCheckPoint.Id.Equals("0"))
             {
                 var taskForm = new TaskForm(true);
                 taskForm.Show();
@@ -648,8 +648,8 @@ namespace ValroZo
             }
             else
             {
-                PmSys.CurrentCheckPoint = selcectCheck;
-                dataService.UpdateUserTaskIdAndPointId(PmSys.Phone, selcectCheck.Id, PmSys.CurrentTaskId);
+                PmSys.CurrentCheckPoint = selectedCheckPoint;
+                dataService.UpdateUserTaskIdAndPointId(PmSys.Phone, selectedCheckPoint.Id, PmSys.CurrentTaskId);
             }          
         }
 
@@ -789,9 +789,9 @@ namespace ValroZo
 
                     if (((fCmdRet == 1) | (fCmdRet == 2) | (fCmdRet == 3) | (fCmdRet == 4) | (fCmdRet == 0xFB)) && TagCount > 0)
                     {
-                        byte[] daw = new byte[Totallen];
-                        Array.Copy(ListBuffer, daw, Totallen);
-                        temps = HyxHelper.ByteArrayToHexString(daw);
+                        byte[] tagBytes = new byte[Totallen];
+                        Array.Copy(ListBuffer, tagBytes, Totallen);
+                        temps = HyxHelper.ByteArrayToHexString(tagBytes);
                         Option = 0;
                         // The buffer holds one record per tag: a length byte followed by that many
                         // EPC bytes. The hex offsets assume two characters per byte with no
@@ -799,7 +799,7 @@ namespace ValroZo
                         // Option=5, then "E5F6".
                         for (int i = 0; i < TagCount; i++)
                         {
-                            EPClen = daw[Option];
+                            EPClen = tagBytes[Option];
                             temps2 = temps.Substring((Option * 2 + 2), (EPClen * 2));
                             Option = Option + EPClen + 1;
 

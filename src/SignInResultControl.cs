@@ -48,7 +48,7 @@ namespace ValroZo
         /// <summary>
         /// Height of panel1 at the last InitData; photos are scaled to fit it.
         /// </summary>
-        private int _hight = 0;
+        private int _height = 0;
         private IContainer components = null;
 
         /// <summary>
@@ -78,17 +78,17 @@ namespace ValroZo
         /// Fills the screen for one attendee. None shows the check-in and check-out buttons; In and
         /// Out hide them because that action has already happened.
         /// </summary>
-        public void InitData(AttendeeObj attendeeObj, CheckinDirection dirction)
+        public void InitData(AttendeeObj attendeeObj, CheckinDirection direction)
         {
             _attendeeObj = attendeeObj;
-            _direction = dirction;
-            int hight = panel1.Height ;
-            _hight = hight;
+            _direction = direction;
+            int height = panel1.Height ;
+            _height = height;
             var dataService = new DataService();
             int count = dataService.GetCount();
             SignInCount.Text = SignInCountMessage + count;
 
-            switch (dirction)
+            switch (direction)
             {
                 case CheckinDirection.None:
                     SignInMessage.Text = FindSuccess;
@@ -142,27 +142,27 @@ namespace ValroZo
                             // digit hidden.
                             if (!string.IsNullOrEmpty(value) && value.Length >= 7)
                             {
-                                string flag = "";
+                                string mask = "";
                                 switch (newTopic.TopicBody.BlankFillingType)
                                 {
                                     case BlankFillingType.Telephone:
                                     case BlankFillingType.HomeTel:
                                     case BlankFillingType.Tel:
-                                        flag = "****";
-                                        value = value.Substring(0, 3) + flag + value.Substring(value.Length - 4);
+                                        mask = "****";
+                                        value = value.Substring(0, 3) + mask + value.Substring(value.Length - 4);
                                         break;
                                     case BlankFillingType.IdCard:
                                     case BlankFillingType.Passport:
-                                        flag = "*****";
-                                        value = value.Substring(0, 3) + flag + value.Substring(value.Length - 4);
+                                        mask = "*****";
+                                        value = value.Substring(0, 3) + mask + value.Substring(value.Length - 4);
                                         break;
                                     case BlankFillingType.Default:
                                         // Default-type answers are masked only when the topic
                                         // title contains 身份证.
                                         if (newTopic.Title.Contains("身份证"))
                                         {
-                                            flag = "*****";
-                                            value = value.Substring(0, 3) + flag + value.Substring(value.Length - 4);
+                                            mask = "*****";
+                                            value = value.Substring(0, 3) + mask + value.Substring(value.Length - 4);
                                         }
                                         break;
                                 }
@@ -174,10 +174,10 @@ namespace ValroZo
                             {
                                 // On screen a choice answer is a JSON array whose items have a
                                 // value field; each value is shown followed by a space.
-                                dynamic jsonE = JsonConvert.DeserializeObject(kv.Value);
-                                foreach (dynamic yy in jsonE)
+                                dynamic choices = JsonConvert.DeserializeObject(kv.Value);
+                                foreach (dynamic choice in choices)
                                 {
-                                    value += yy.value + " ";
+                                    value += choice.value + " ";
                                 }
                             }
                             break;
@@ -217,9 +217,9 @@ namespace ValroZo
                         // kept. A panel of 403 and a photo of 800×1000 give 322×403; multiplying
                         // before dividing keeps the integer result close. Shorter photos keep
                         // their own size.
-                        if (img.Height > hight)
+                        if (img.Height > height)
                         {
-                            pb.Size = new Size(hight * img.Width / img.Height, hight);
+                            pb.Size = new Size(height * img.Width / img.Height, height);
                             pb.SizeMode = PictureBoxSizeMode.StretchImage;
                         }
                         else 
