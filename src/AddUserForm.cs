@@ -36,15 +36,15 @@ namespace ValroZo
 
         }
 
-        public delegate void AddCopmletedClickEvent(Models.CheckInHelperModels.AttendeeObj attendee);
-        public AddCopmletedClickEvent OkClick;
+        public delegate void AddCompletedClickEvent(Models.CheckInHelperModels.AttendeeObj attendee);
+        public AddCompletedClickEvent OkClick;
         public static bool IsHasPic = false;
 
         #endregion
 
         #region 身份证
 
-        public const string DeafultImg = "images/headImg.png";
+        public const string DefaultImg = "images/headImg.png";
         public const int cbDataSize = 128;
         /// <summary>
         /// 256 * 1024 = 262144.
@@ -341,7 +341,7 @@ namespace ValroZo
                             box.Name = item.Id;
                             // Load reads this relative path synchronously against the working
                             // directory and throws if the file is missing.
-                            box.Load(DeafultImg);
+                            box.Load(DefaultImg);
                             box.Size = new Size(102, 126);
                             box.BackgroundImageLayout = ImageLayout.Stretch;
                             // With AutoSize the box resizes to the loaded image, so the Height
@@ -401,7 +401,7 @@ namespace ValroZo
                     case NewTopicType.Photographs:
                         {
                             // PictureBox.Load sets ImageLocation, so the stored value is
-                            // DeafultImg unless a card read has loaded the path returned by the
+                            // DefaultImg unless a card read has loaded the path returned by the
                             // upload.
                             var filePath = ((PictureBox)panel1.Controls.Find(item.Id, true)[0]).ImageLocation;
                             // Dictionary.Add throws ArgumentException on a repeated key, so two
@@ -540,7 +540,7 @@ namespace ValroZo
                 string address = GetAddress();
                 // The card photo is uploaded only when a photo box exists. Otherwise the default
                 // path is never loaded anywhere.
-                string imgPath = IsHasPic? GetImage() : DeafultImg;
+                string imgPath = IsHasPic? GetImage() : DefaultImg;
 
                 List<NewTopic> newTopics = PmSys.CurrentEvent.Topics;
 

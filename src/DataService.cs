@@ -89,7 +89,7 @@ namespace ValroZo
                 DownloadDatasModel model = JsonConvert.DeserializeObject<DownloadDatasModel>(data);
                 //填充事情的检录密码
                 model.Event.Password = eventPassword;
-                Event oldEvent = _globalSQliteService.QueyGlobalTaskByTaskId(eventId);
+                Event oldEvent = _globalSQliteService.QueryGlobalTaskByTaskId(eventId);
                 if (oldEvent != null)
                 {
                     //填充当前会议本地检录点
@@ -101,7 +101,7 @@ namespace ValroZo
                     }
                     model.Event.CheckPoints.AddRange(oldEvent.CheckPoints);
                     //更新会议
-                    _globalSQliteService.UptadeGlobalTask(model.Event);
+                    _globalSQliteService.UpdateGlobalTask(model.Event);
                     _taskSQliteService.DeleteUsers();
                 }
                 else
@@ -137,12 +137,12 @@ namespace ValroZo
                     DownloadDatasModel model = JsonConvert.DeserializeObject<DownloadDatasModel>(data);
                     model.Event.Password = "";
                     //更新本地会议
-                    Event oldEvent = _globalSQliteService.QueyGlobalTaskByTaskId(eventId);
+                    Event oldEvent = _globalSQliteService.QueryGlobalTaskByTaskId(eventId);
                     model.Event.WelcomConfig = RalvetecHelper.LocalInit(model.Event.WelcomConfig);
                     model.Event.SignConfig = RalvetecHelper.LocalInit(model.Event.SignConfig);
                     if (oldEvent != null)
                     {
-                        _globalSQliteService.UptadeGlobalTask(model.Event);
+                        _globalSQliteService.UpdateGlobalTask(model.Event);
                         //清空用户
                         _taskSQliteService.DeleteUsers();
                         _taskSQliteService.RemoveAllForCheckPointBind();
@@ -217,14 +217,14 @@ namespace ValroZo
         /// 获取本地服务器所有总任务
         /// </summary>
         /// <returns></returns>
-        public Dictionary<int, string> QueyGlobalTasks()
+        public Dictionary<int, string> QueryGlobalTasks()
         {
-            return _globalSQliteService.QueyGlobalTasks();
+            return _globalSQliteService.QueryGlobalTasks();
         }
 
-        public ValroZo.Models.CheckInHelperModels.Event QueyGlobalTaskByTaskId(int id)
+        public ValroZo.Models.CheckInHelperModels.Event QueryGlobalTaskByTaskId(int id)
         {
-            return _globalSQliteService.QueyGlobalTaskByTaskId(id);
+            return _globalSQliteService.QueryGlobalTaskByTaskId(id);
         }
 
         public bool DeleteGlobalTaskByTaskId(int id)
@@ -242,7 +242,7 @@ namespace ValroZo
         }
         public bool UpdateEventPassword(int eventId, string password)
         {
-            return _globalSQliteService.UptadeGlobalTaskPassword(eventId, password);
+            return _globalSQliteService.UpdateGlobalTaskPassword(eventId, password);
         }
 
         public static bool CheckEventPassword(int eventId, string password)
@@ -305,14 +305,14 @@ namespace ValroZo
             return _globalSQliteService.UpdateUserPersonalizedTime(taskId);
         }
 
-        public UserPersonalized QueyUserPersonalizedByTime()
+        public UserPersonalized QueryUserPersonalizedByTime()
         {
-            return _globalSQliteService.QueyUserPersonalizedByTime();
+            return _globalSQliteService.QueryUserPersonalizedByTime();
         }
 
-        public UserPersonalized QueyUserPersonalizedByTaskId(int taskId)
+        public UserPersonalized QueryUserPersonalizedByTaskId(int taskId)
         {
-            return _globalSQliteService.QueyUserPersonalizedByTaskId(taskId);
+            return _globalSQliteService.QueryUserPersonalizedByTaskId(taskId);
         }
 
         /// <summary>
@@ -494,7 +494,7 @@ namespace ValroZo
                 }
             }
             _taskSQliteService.CheckIn(attendeeObj.CheckCode, attendeeObj.Tel, checkPointId, direction, online);
-            var screenToolControl = ScreenToolControl.CreateInstrance();
+            var screenToolControl = ScreenToolControl.CreateInstance();
             if (screenToolControl != null)
                 screenToolControl.CheckIn(attendeeObj);
             return record;
@@ -638,7 +638,7 @@ namespace ValroZo
         private int DownLoadUserImg(List<AttendeeObj> users)
         {
             int count = 0;
-            List<NewTopic> topics = QueyGlobalTaskByTaskId(PmSys.CurrentTaskId).Topics;
+            List<NewTopic> topics = QueryGlobalTaskByTaskId(PmSys.CurrentTaskId).Topics;
             //第一步从本地图片缓存中获取本地图片
             Dictionary<string, string> localImgDictionary = _taskSQliteService.QueryPictures();
             //第二步将信息添加到users
@@ -690,7 +690,7 @@ namespace ValroZo
         }
         private void ChangeUserImg(List<AttendeeObj> users)
         {
-            List<NewTopic> topics = QueyGlobalTaskByTaskId(PmSys.CurrentTaskId).Topics;
+            List<NewTopic> topics = QueryGlobalTaskByTaskId(PmSys.CurrentTaskId).Topics;
             Dictionary<string, string> localImgDictionary = _taskSQliteService.QueryPictures();
             //第二步将信息添加到users
             foreach (AttendeeObj attendeeObj in users)

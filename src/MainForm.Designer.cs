@@ -163,7 +163,7 @@ namespace ValroZo
             this.cmbOnOffLine.Name = "cmbOnOffLine";
             this.cmbOnOffLine.Size = new System.Drawing.Size(74, 20);
             this.cmbOnOffLine.TabIndex = 51;
-            this.cmbOnOffLine.SelectionChangeCommitted += new System.EventHandler(this.cmbOnOffLine_SelectedIndexChanged);
+            this.cmbOnOffLine.SelectionChangeCommitted += new System.EventHandler(this.cmbOnOffLine_SelectionChangeCommitted);
             // 
             // timer_1s
             // 
@@ -208,7 +208,7 @@ namespace ValroZo
             this.Name = "MainForm";
             this.Text = "智签签到助手";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.MainForm_Load);
             this.toolStrip1.ResumeLayout(false);
             this.toolStrip1.PerformLayout();
             this.statusbar.ResumeLayout(false);

@@ -121,7 +121,7 @@ namespace ValroZo
 
         private void ShowScreenTool()
         {
-            _screenToolControl = ScreenToolControl.CreateInstrance();
+            _screenToolControl = ScreenToolControl.CreateInstance();
             // A null instance is treated as no event selected.
             if (_screenToolControl == null)
             {
@@ -135,7 +135,7 @@ namespace ValroZo
             _screenToolControl.Show();
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void MainForm_Load(object sender, EventArgs e)
         {
             // Role 1 is pinned to its assigned task. Other users resume their stored task unless
             // it is 0, which means no event chosen.
@@ -199,7 +199,7 @@ namespace ValroZo
         private void InitOnLineModels()
         {
             // Index 0 must stay online with value "0" and index 1 offline.
-            // cmbOnOffLine_SelectedIndexChanged and Form1_Load depend on that order.
+            // cmbOnOffLine_SelectionChangeCommitted and MainForm_Load depend on that order.
             ComboBoxItem onLine = new ComboBoxItem();
             onLine.Text = "在线模式";
             onLine.Value = "0";
@@ -302,7 +302,7 @@ namespace ValroZo
                     }
                     else
                     {
-                        var @event = ds.QueyGlobalTaskByTaskId(PmSys.CurrentEvent.Id);
+                        var @event = ds.QueryGlobalTaskByTaskId(PmSys.CurrentEvent.Id);
                         PmSys.CurrentEvent = @event;
                         // The checkpoint is looked up again by Id in the refreshed event. It
                         // becomes null if that Id is no longer present, and stays null if it was.
@@ -361,7 +361,7 @@ namespace ValroZo
 
 
 
-        private void cmbOnOffLine_SelectedIndexChanged(object sender, EventArgs e)
+        private void cmbOnOffLine_SelectionChangeCommitted(object sender, EventArgs e)
         {
             // The handler is bound to SelectionChangeCommitted, which fires only for user picks.
             // Setting SelectedIndex in code, here or in InitOnLineModels, does not re-enter it.

@@ -176,11 +176,11 @@ namespace ValroZo
             parameters[2].Value = currentTime;
             parameters[3].Value = @event.Password;
             // The serialized event still contains its password. The Password column is written
-            // separately as well, and QueyGlobalTaskByTaskId reads the password from the column.
+            // separately as well, and QueryGlobalTaskByTaskId reads the password from the column.
             parameters[4].Value = JsonConvert.SerializeObject(@event);
             parameters[5].Value = _serviceAddress;
             // TaskId is the primary key, so inserting an event whose Id is already stored breaks
-            // the key constraint. Existing events go through UptadeGlobalTask instead.
+            // the key constraint. Existing events go through UpdateGlobalTask instead.
             return _db.ExecuteNonQuery(sbSql.ToString(), parameters.ToArray()) > 0;
         }
 
@@ -204,7 +204,7 @@ namespace ValroZo
         /// 查找任务字典
         /// </summary>
         /// <returns></returns>
-        public Dictionary<int, string> QueyGlobalTasks()
+        public Dictionary<int, string> QueryGlobalTasks()
         {
             Dictionary<int, string> targetDic = new Dictionary<int, string>();
             StringBuilder sbSql = new StringBuilder();
@@ -236,7 +236,7 @@ namespace ValroZo
         /// </summary>
         /// <param name="id"></param>
         /// <returns>event对象</returns>
-        public Event QueyGlobalTaskByTaskId(int id)
+        public Event QueryGlobalTaskByTaskId(int id)
         {
             StringBuilder sbSql = new StringBuilder();
             sbSql.AppendFormat(" select * from {0}", GlobalTask);
@@ -252,7 +252,7 @@ namespace ValroZo
                         string content = reader[Contents].ToString();
                         Event @event = JsonConvert.DeserializeObject<Event>(content);
                         // The Password column overrides the value in the JSON, because
-                        // UptadeGlobalTaskPassword changes only the column and leaves Comments as
+                        // UpdateGlobalTaskPassword changes only the column and leaves Comments as
                         // it was.
                         @event.Password = reader[Password].ToString();
                         return @event;
@@ -267,7 +267,7 @@ namespace ValroZo
         /// </summary>
         /// <param name="event"></param>
         /// <returns></returns>
-        public bool UptadeGlobalTask(Event @event)
+        public bool UpdateGlobalTask(Event @event)
         {
             StringBuilder sbSql = new StringBuilder();
             List<SQLiteParameter> parameters = new List<SQLiteParameter>();
@@ -314,7 +314,7 @@ namespace ValroZo
         /// <param name="eventId"></param>
         /// <param name="password"></param>
         /// <returns></returns>
-        public bool UptadeGlobalTaskPassword(int eventId, string password)
+        public bool UpdateGlobalTaskPassword(int eventId, string password)
         {
             StringBuilder sbSql = new StringBuilder();
             List<SQLiteParameter> parameters = new List<SQLiteParameter>();
@@ -371,7 +371,7 @@ namespace ValroZo
         /// </summary>
         /// <param name="taskId"></param>
         /// <returns></returns>
-        public Models.UserPersonalized QueyUserPersonalizedByTaskId(int taskId)
+        public Models.UserPersonalized QueryUserPersonalizedByTaskId(int taskId)
         {
             StringBuilder sbSql = new StringBuilder();
             sbSql.AppendFormat(" select * from {0} ", UserPersonalized);
@@ -401,7 +401,7 @@ namespace ValroZo
         /// 查询用户定制化
         /// </summary>
         /// <returns></returns>
-        public Models.UserPersonalized QueyUserPersonalizedByTime()
+        public Models.UserPersonalized QueryUserPersonalizedByTime()
         {
             StringBuilder sbSql = new StringBuilder();
             sbSql.AppendFormat(" select * from {0} a ", UserPersonalized);
@@ -465,7 +465,7 @@ namespace ValroZo
             List<SQLiteParameter> parameters = new List<SQLiteParameter>();
             string currentTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             sbSql.AppendFormat(" update {0} set ", UserPersonalized);
-            // Touching only Time makes this task the one QueyUserPersonalizedByTime returns, while
+            // Touching only Time makes this task the one QueryUserPersonalizedByTime returns, while
             // its checkpoint stays the same.
             sbSql.AppendFormat("{1}={0}{1} ", "@", Time);
             sbSql.AppendFormat(" where {0}={1}{0}", TaskId, "@");

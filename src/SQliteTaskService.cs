@@ -38,7 +38,7 @@ namespace ValroZo
 
         public const string CheckPointBind = "CheckPointBind";
         public const string code = "code";
-        public const string attendeeiId = "attendeeid";
+        public const string attendeeId = "attendeeid";
         public const string checkPointId = "checkpointid";
         public const string tmplId = "tmplid";
 
@@ -63,10 +63,10 @@ namespace ValroZo
             _db = new SQLiteDBHelper(_dbPath);
             // Schema setup runs on every construction, so the tables and the TicketId columns
             // always exist before any query method is called.
-            InitTsakDataBase();
+            InitTaskDataBase();
         }
 
-        private void InitTsakDataBase()
+        private void InitTaskDataBase()
         {
             // Tables are created only when the file does not exist yet. An existing file keeps its
             // schema, and only the column check below can change it.
@@ -279,7 +279,7 @@ namespace ValroZo
             sql.AppendFormat("  inner join {0} as TB", CheckPointBind);
             // The checkpoint test sits in the ON clause. For an inner join this filters the same
             // way a WHERE would.
-            sql.AppendFormat(" on TA.{0}=TB.{1} and TB.{2}={3}{2}", "Id", attendeeiId,
+            sql.AppendFormat(" on TA.{0}=TB.{1} and TB.{2}={3}{2}", "Id", attendeeId,
                              checkPointId, "@");
             sql.AppendFormat(" and (TA.{0}={1}{0}", CheckCode, "@");
             sql.AppendFormat(" or {0} like {1}{0})", Tel, "@");
@@ -635,11 +635,11 @@ namespace ValroZo
         {
             StringBuilder sql = new StringBuilder();
             sql.AppendFormat(" insert into {0} ( ", CheckPointBind);
-            sql.AppendFormat("{0}, ", attendeeiId);
+            sql.AppendFormat("{0}, ", attendeeId);
             sql.AppendFormat("{0}, ", checkPointId);
             sql.AppendFormat("{0}", tmplId);
             sql.AppendFormat(" ) values ( ");
-            sql.AppendFormat("{0}{1},", "@", attendeeiId);
+            sql.AppendFormat("{0}{1},", "@", attendeeId);
             sql.AppendFormat("{0}{1},", "@", checkPointId);
             sql.AppendFormat("{0}{1})", "@", tmplId);
 
@@ -649,7 +649,7 @@ namespace ValroZo
             foreach (CheckPointBindData _data in data)
             {
                 List<SQLiteParameter> prms = new List<SQLiteParameter>();
-                prms.Add(new SQLiteParameter(attendeeiId, DbType.String));
+                prms.Add(new SQLiteParameter(attendeeId, DbType.String));
                 prms.Add(new SQLiteParameter(checkPointId, DbType.String));
                 prms.Add(new SQLiteParameter(tmplId, DbType.String));
 
@@ -674,7 +674,7 @@ namespace ValroZo
                 {
                     list.Add(new CheckPointBindData()
                     {
-                        AttendeeId = rdr[attendeeiId].ToString(),
+                        AttendeeId = rdr[attendeeId].ToString(),
                         CheckPointId = rdr[checkPointId].ToString(),
                         TmplId = rdr[tmplId].ToString()
                     });
@@ -698,10 +698,10 @@ namespace ValroZo
         public bool TryCheckHasAttendee(string userId, string pointId)
         {
             StringBuilder sql = new StringBuilder();
-            sql.AppendFormat("select count(*) from {0} where {1}={2}{1} and {3}={2}{3}", CheckPointBind, attendeeiId, "@", checkPointId);
+            sql.AppendFormat("select count(*) from {0} where {1}={2}{1} and {3}={2}{3}", CheckPointBind, attendeeId, "@", checkPointId);
             SQLiteParameter[] parameters ={
             
-                new SQLiteParameter() {ParameterName= attendeeiId, DbType = DbType.String, Value =userId},
+                new SQLiteParameter() {ParameterName= attendeeId, DbType = DbType.String, Value =userId},
                 new SQLiteParameter() {ParameterName= checkPointId, DbType = DbType.String, Value =pointId}
             };
           

@@ -21,7 +21,7 @@ namespace ValroZo
         /// <summary>
         /// 没有当前活动时返回 null；活动变了则清空列表重新开始
         /// </summary>
-        public static ScreenToolControl CreateInstrance()
+        public static ScreenToolControl CreateInstance()
         {
             var ev = PmSys.CurrentEvent;
             if (ev == null)

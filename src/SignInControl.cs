@@ -81,7 +81,7 @@ namespace ValroZo
             _signInResultControl.PrintClick += new SignInResultControl.PrintClickEvent(Print);
 
             addForm = new AddUserForm();
-            addForm.OkClick += new AddUserForm.AddCopmletedClickEvent(AddAttendeeEvent);
+            addForm.OkClick += new AddUserForm.AddCompletedClickEvent(AddAttendeeEvent);
 
             _batchPrint = new BatchPrint();
             _batchPrint.ConfirmClick += new EventHandler(BatchPrintConfirm);
@@ -117,13 +117,13 @@ namespace ValroZo
             this.panel3.Visible = true;
 
             DataService serverService = new DataService();
-            var taskModel = serverService.QueyGlobalTaskByTaskId(taskId);
+            var taskModel = serverService.QueryGlobalTaskByTaskId(taskId);
             PmSys.CurrentTaskId = taskId;
             if (taskModel == null &connected)
             {
                 CommonLogger.Logger.INFO("valrozo", "InitRfid".PadRight(40), string.Format("开始获取任务数据 taskid：{0} ", taskId), string.Empty);
                 serverService.DownloadEventData(taskId);
-                taskModel = serverService.QueyGlobalTaskByTaskId(taskId);
+                taskModel = serverService.QueryGlobalTaskByTaskId(taskId);
             }
             if (taskModel == null)
             {
@@ -449,7 +449,7 @@ namespace ValroZo
             else if (PmSys.CheckMode == 2) this.SignOutradioButton.Checked = true;
 
             this.PrintcheckBox.Checked = PmSys.AutoPrint;
-            this.chbautowriterfid.Checked = PmSys.AutoWriteRfic;
+            this.chbautowriterfid.Checked = PmSys.AutoWriteRfid;
         }
 
         
@@ -709,7 +709,7 @@ namespace ValroZo
         /// </summary>
         private void chbAutoWrite_Click(object sender, EventArgs e)
         {
-            PmSys.AutoWriteRfic=this.chbautowriterfid.Checked;
+            PmSys.AutoWriteRfid=this.chbautowriterfid.Checked;
             SignIntextBox.Focus();
         }
         /// <summary>

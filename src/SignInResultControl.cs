@@ -348,8 +348,8 @@ namespace ValroZo
         {
             // The card is written before the print event fires; a skipped or failed write does not
             // stop printing.
-            if(PmSys.AutoWriteRfic)
-            WirteRfid();
+            if(PmSys.AutoWriteRfid)
+            WriteRfid();
             if (PrintClick != null)
                 PrintClick(_attendeeObj);
         }
@@ -471,10 +471,10 @@ namespace ValroZo
 
         private void Rfidbtn_Click(object sender, EventArgs e)
         {
-            WirteRfid();
+            WriteRfid();
         }
 
-        private void WirteRfid()
+        private void WriteRfid()
         {
             // Without a connected reader this shows a message box and writes nothing.
             if (!PmSys.RfidConnected)

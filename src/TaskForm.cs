@@ -38,7 +38,7 @@ namespace ValroZo
             StartPosition = FormStartPosition.CenterScreen;
             addPointControl = new AddTaskControl();
             chosePointControl = new ChoseTaskControl();
-            _taskDictionary = isAdd ? new Dictionary<int, string>() : service.QueyGlobalTasks();
+            _taskDictionary = isAdd ? new Dictionary<int, string>() : service.QueryGlobalTasks();
             if (isAdd)
             {
 
@@ -76,11 +76,11 @@ namespace ValroZo
                 chosePointControl.EventList.DataSource = bsource;
                 chosePointControl.EventList.ValueMember = "Key";
                 chosePointControl.EventList.DisplayMember = "Value";
-                UserPersonalized userPersonalized = service.QueyUserPersonalizedByTime();
+                UserPersonalized userPersonalized = service.QueryUserPersonalizedByTime();
                 foreach (var item in _taskDictionary)
                 {
                     // Preselects the task whose id matches the record from
-                    // QueyUserPersonalizedByTime. If none matches, the list keeps its default
+                    // QueryUserPersonalizedByTime. If none matches, the list keeps its default
                     // selection.
                     if (item.Key == userPersonalized.TaskId)
                     {
@@ -115,7 +115,7 @@ namespace ValroZo
             var flag = service.DeleteGlobalTaskByTaskId(id);
             if (flag)
             {
-                _taskDictionary = service.QueyGlobalTasks();
+                _taskDictionary = service.QueryGlobalTasks();
                 // Reload from storage and rebuild the panel. If the last task was deleted, the add
                 // view appears.
                 InitData();
@@ -127,7 +127,7 @@ namespace ValroZo
         {
             var item = (KeyValuePair<int, string>)chosePointControl.EventList.SelectedItem;
             var id = item.Key;
-            var eventInfo = service.QueyGlobalTaskByTaskId(id);
+            var eventInfo = service.QueryGlobalTaskByTaskId(id);
             // CurrentEvent is set to the selected task before the dialog opens.
             PmSys.CurrentEvent = eventInfo;
             var setting = new SetEventPasswordForm();
@@ -191,7 +191,7 @@ namespace ValroZo
                                 // The new event's first checkpoint becomes this task's stored
                                 // checkpoint. The existing record is updated, or a new one is
                                 // inserted.
-                                var userPersonalized = service.QueyUserPersonalizedByTaskId(id);
+                                var userPersonalized = service.QueryUserPersonalizedByTaskId(id);
                                 if (userPersonalized != null)
                                 {
                                     service.UpdateUserPersonalized(id, datasModel.Event.CheckPoints[0].Id);
@@ -233,7 +233,7 @@ namespace ValroZo
                 // A failure is reported as an expired code.
                 var item = (KeyValuePair<int, string>)chosePointControl.EventList.SelectedItem;
                 var id = (int)item.Key;
-                var eventInfo = service.QueyGlobalTaskByTaskId(id);
+                var eventInfo = service.QueryGlobalTaskByTaskId(id);
                 if (!DataService.CheckEventPassword(id, eventInfo.Password))
                 {
                     MessageBox.Show(EventPasswordIsTimeOut);
@@ -242,7 +242,7 @@ namespace ValroZo
                 else
                 {
                     service.UpdateUserPersonalizedTime(id);
-                    var user = service.QueyUserPersonalizedByTaskId(id);
+                    var user = service.QueryUserPersonalizedByTaskId(id);
                     // CurrentCheckPoint becomes null when the stored checkpoint id is not among
                     // the event's checkpoints.
                     var point = eventInfo.CheckPoints.FirstOrDefault(point1 => point1.Id.Equals(user.CheckPointId));

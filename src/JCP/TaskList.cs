@@ -50,7 +50,7 @@ namespace ValroZo.JCP
                 }
             }
             //离线：本地保存的活动
-            foreach (var item in service.QueyGlobalTasks())
+            foreach (var item in service.QueryGlobalTasks())
                 dataGridView1.Rows.Add(item.Key, item.Value, "");
         }
 

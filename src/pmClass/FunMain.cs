@@ -42,7 +42,7 @@ namespace ValroZo.pmClass
                 // reads back.
                 PmSys.Online = bool.Parse(ini.IniReadValue("GLOBAL", "ONLINE", "TRUE"));
                 PmSys.AutoPrint = bool.Parse(ini.IniReadValue("GLOBAL", "AUTOPRINT", "FALSE"));
-                PmSys.AutoWriteRfic = bool.Parse(ini.IniReadValue("GLOBAL", "AUTOWRITE", "FALSE"));
+                PmSys.AutoWriteRfid = bool.Parse(ini.IniReadValue("GLOBAL", "AUTOWRITE", "FALSE"));
                 PmSys.CheckMode = int.Parse(ini.IniReadValue("GLOBAL", "CHECKMODE", "0"));
 
                 PmSys.Phone = ini.IniReadValue("GLOBAL", "USERNAME", "admin");
@@ -74,7 +74,7 @@ namespace ValroZo.pmClass
             IniFile ini = new IniFile(paramPath);
             ini.IniWriteValue("GLOBAL", "ONLINE", PmSys.Online.ToString().ToUpper());
             ini.IniWriteValue("GLOBAL", "AUTOPRINT", PmSys.AutoPrint.ToString().ToUpper());
-            ini.IniWriteValue("GLOBAL", "AUTOWRITE", PmSys.AutoWriteRfic.ToString().ToUpper());
+            ini.IniWriteValue("GLOBAL", "AUTOWRITE", PmSys.AutoWriteRfid.ToString().ToUpper());
             ini.IniWriteValue("GLOBAL", "CHECKMODE", PmSys.CheckMode);
 
             ini.IniWriteValue("GLOBAL", "USERNAME", PmSys.Phone);
@@ -111,7 +111,7 @@ namespace ValroZo.pmClass
         public static string ServerUrl { get; set; }
 
         public static bool AutoPrint;
-        public static bool AutoWriteRfic;
+        public static bool AutoWriteRfid;
         public static int CheckMode;
         public static int RfidPort;
         public static string RfidBaud;

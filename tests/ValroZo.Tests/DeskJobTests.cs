@@ -76,7 +76,7 @@ namespace ValroZo.Tests
 
             var model = new DataService().TryAddCheckPoint(1002, "东门", "pw", "code");
             Assert.Equal("东门", model.Event.CheckPoints[0].Title);
-            var stored = new DataService().QueyGlobalTaskByTaskId(1002);
+            var stored = new DataService().QueryGlobalTaskByTaskId(1002);
             Assert.Equal("code", stored.Password);
             Assert.Contains(stored.CheckPoints, p => p.Title == "东门");
             Assert.Contains(stored.CheckPoints, p => p.Id == "cp21");
@@ -88,7 +88,7 @@ namespace ValroZo.Tests
         {
             TestEnv.UseEvent(1002, "cp21");
             var ds = new DataService();
-            if (ds.QueyUserPersonalizedByTaskId(1002) == null)
+            if (ds.QueryUserPersonalizedByTaskId(1002) == null)
                 ds.InsertUserPersonalized(1002, "cp21");
             TestEnv.WatchMessages();
             var form = new TaskForm();
@@ -100,11 +100,11 @@ namespace ValroZo.Tests
             TestEnv.Call(form, "Confirm_Click", null, null);
             Assert.Equal("授权码已过期！", TestEnv.Messages.Single());
 
-            PmSys.CurrentEvent = ds.QueyGlobalTaskByTaskId(1002);
+            PmSys.CurrentEvent = ds.QueryGlobalTaskByTaskId(1002);
             var setCode = new SetEventPasswordForm();
             TestEnv.Field<TextBox>(setCode, "EventPassword").Text = "NEWCODE";
             TestEnv.Call(setCode, "Confirm_Click", null, null);
-            Assert.Equal("NEWCODE", ds.QueyGlobalTaskByTaskId(1002).Password);
+            Assert.Equal("NEWCODE", ds.QueryGlobalTaskByTaskId(1002).Password);
 
             var service = TestEnv.Field<DataService>(form, "service");
             PmSys.CurrentTaskId = 1001;
@@ -114,7 +114,7 @@ namespace ValroZo.Tests
             TestEnv.Call(form, "DeletePointControl", null, null);
             Assert.Empty(new SQliteTaskService(1002).QueryAllAttendeeObj());
             Assert.True(new SQliteTaskService(1001).QueryAllAttendeeObj().Count >= 8);
-            Assert.Null(ds.QueyGlobalTaskByTaskId(1002));
+            Assert.Null(ds.QueryGlobalTaskByTaskId(1002));
             Assert.DoesNotContain(TestEnv.Field<Dictionary<int, string>>(form, "_taskDictionary").Keys, k => k == 1002);
             TestEnv.UseEvent(1002, "cp21");
         }
@@ -133,7 +133,7 @@ namespace ValroZo.Tests
             ds.CheckIn(CheckinDirection.In, ds.QueryAttendeeObj("10010003").Single());
             ds.CheckIn(CheckinDirection.In, ds.QueryAttendeeObj("10010002").Single());
             TestEnv.Call(main, "toolStripSignScreamButton_Click", null, null);
-            var screen = ScreenToolControl.CreateInstrance();
+            var screen = ScreenToolControl.CreateInstance();
             var list = TestEnv.Field<ListBox>(screen, "listBox1");
             Assert.Equal("欢迎光临 李娜", list.Items[0]);
             Assert.Equal("欢迎光临 Alice Wang", list.Items[1]);

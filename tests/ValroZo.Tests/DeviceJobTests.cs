@@ -162,10 +162,10 @@ namespace ValroZo.Tests
             Assert.Equal("10010004", File.ReadAllLines(tags)[0]);
 
             result = Result(Sign(Desk("cp1", tags)), "10010005");
-            PmSys.AutoWriteRfic = true;
+            PmSys.AutoWriteRfid = true;
             var before = Now();
             TestEnv.Call(result, "Printbutton_Click", null, null);
-            PmSys.AutoWriteRfic = false;
+            PmSys.AutoWriteRfid = false;
             Assert.Equal("10010005", File.ReadAllLines(tags)[0]);
             Assert.Equal(1, NextPdfPages(before));
         }

@@ -116,12 +116,12 @@ namespace ValroZo.Tests
             Assert.True(ds.InsertUserPersonalized(7001, "a"));
             Thread.Sleep(1100);
             Assert.True(ds.InsertUserPersonalized(7002, "b"));
-            Assert.Equal(7002, ds.QueyUserPersonalizedByTime().TaskId);
+            Assert.Equal(7002, ds.QueryUserPersonalizedByTime().TaskId);
             Thread.Sleep(1100);
             Assert.True(ds.UpdateUserPersonalizedTime(7001));
-            Assert.Equal("a", ds.QueyUserPersonalizedByTime().CheckPointId);
+            Assert.Equal("a", ds.QueryUserPersonalizedByTime().CheckPointId);
             Assert.True(ds.UpdateUserPersonalized(7001, "c"));
-            Assert.Equal("c", ds.QueyUserPersonalizedByTaskId(7001).CheckPointId);
+            Assert.Equal("c", ds.QueryUserPersonalizedByTaskId(7001).CheckPointId);
         }
     }
 }

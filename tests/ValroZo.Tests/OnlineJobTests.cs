@@ -212,7 +212,7 @@ namespace ValroZo.Tests
             var mode = TestEnv.Field<ComboBox>(main, "cmbOnOffLine");
             var upload = TestEnv.Field<Button>(main, "Uploadbutton");
             mode.SelectedIndex = 1;
-            TestEnv.Call(main, "cmbOnOffLine_SelectedIndexChanged", null, null);
+            TestEnv.Call(main, "cmbOnOffLine_SelectionChangeCommitted", null, null);
             Assert.False(PmSys.Online);
             Assert.False(upload.Enabled);
             Assert.False(sign.AddUserbutton.Enabled);
@@ -224,7 +224,7 @@ namespace ValroZo.Tests
             Assert.Equal(before, TestEnv.ServerCount(count));
 
             mode.SelectedIndex = 0;
-            TestEnv.Call(main, "cmbOnOffLine_SelectedIndexChanged", null, null);
+            TestEnv.Call(main, "cmbOnOffLine_SelectionChangeCommitted", null, null);
             Assert.True(PmSys.Online);
             Assert.True(upload.Enabled);
             Assert.True(sign.AddUserbutton.Enabled);

@@ -61,9 +61,9 @@ namespace ValroZo.Tests
             PmSys.Online = true;
             PmSys.CurrentTaskId = id;
             var ds = new DataService();
-            if (ds.QueyGlobalTaskByTaskId(id) == null)
+            if (ds.QueryGlobalTaskByTaskId(id) == null)
                 Assert.NotNull(ds.DownloadEventData(id));
-            PmSys.CurrentEvent = ds.QueyGlobalTaskByTaskId(id);
+            PmSys.CurrentEvent = ds.QueryGlobalTaskByTaskId(id);
             PmSys.CurrentCheckPoint = PmSys.CurrentEvent.CheckPoints.First(p => p.Id == pointId);
             PmSys.Online = online;
             PmSys.CheckMode = 1;
