@@ -10,7 +10,7 @@ using Xunit;
 namespace ValroZo.Tests
 {
     /// <summary>
-    /// Jobs 15-17 and 19: check points, event desk setup, the big screen, the hidden screens.
+    /// Check points, event desk setup, the big screen and the hidden screens.
     /// </summary>
     public class DeskJobTests
     {

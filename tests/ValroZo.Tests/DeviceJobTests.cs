@@ -11,7 +11,7 @@ using Xunit;
 namespace ValroZo.Tests
 {
     /// <summary>
-    /// Jobs 7-12: the ID card reader, badge printer (CUPS-PDF) and UHF reader stand-ins.
+    /// The ID card reader, badge printer (CUPS-PDF) and UHF reader stand-ins.
     /// </summary>
     public class DeviceJobTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace ValroZo.Tests
 {
     /// <summary>
-    /// Job 1 and the local rules the check-in jobs rest on, offline, as DataService uses them.
+    /// The start and the local rules that check-in rests on, offline, as DataService uses them.
     /// </summary>
     public class LocalRulesTests
     {

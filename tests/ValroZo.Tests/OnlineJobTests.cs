@@ -9,7 +9,7 @@ using Xunit;
 namespace ValroZo.Tests
 {
     /// <summary>
-    /// Jobs 2-6, 13 and 14 against the running check-in server stand-in.
+    /// Sign-in, events, check-in, records, guests, modes and sync against the check-in server stand-in.
     /// </summary>
     public class OnlineJobTests
     {
